@@ -1,6 +1,5 @@
 using ServerIO;
 using QuameLin;
-using ObjectPool;
 using StructuriesObjects;
 
 namespace ClientIO

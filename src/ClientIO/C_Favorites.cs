@@ -9,7 +9,6 @@ using Newtonsoft.Json;
 using ServerIO;
 using QuameLin;
 using StructuriesObjects;
-using StructuriesReplication;
 
 using System.Threading;
 using System.Data;

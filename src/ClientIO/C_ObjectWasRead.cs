@@ -1,6 +1,5 @@
 using StructuriesObjects;
 using QuameLin;
-using ObjectPool;
 
 
 

@@ -559,13 +559,13 @@ namespace ClientIO
         //OFFERC DELETE
         public OfferCDeleteResponse OffersCDelete(OfferCDelete OD)
         {
-            return new Sever<OfferC, OfferCDeleteResponse>().run(OD);
+            return new Sever<OfferC, OfferCDeleteResponse>().run(OD, true, true);
         }
 
         //OFFERC CREATE
         public OfferCCreateResponse OfferCCreate(OfferCCreate O)
         {
-            return new Sever<OfferC, OfferCCreateResponse>().run(O);
+            return new Sever<OfferC, OfferCCreateResponse>().run(O, true, true);
         }
 
         //OFFERC WAS READ

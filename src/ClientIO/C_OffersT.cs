@@ -1,4 +1,3 @@
-using ObjectPool;
 using QuameLin;
 using StructuriesObjects;
 using System;

@@ -104,7 +104,7 @@ namespace ClientIO
 		/// Used for drawing and for measuring grid columns. The admin layouts replace it with an
 		/// 8-point font during step 1, before the widths are measured.
 		/// </summary>
-		private XFont font = new XFont("Arial", 10, XFontStyle.Regular);
+		private XFont font = new XFont("Arial", 10, XFontStyleEx.Regular);
 		/// <summary>
 		/// A GDI+ font used only for the measurement in PDetail.
 		/// </summary>
@@ -226,7 +226,7 @@ namespace ClientIO
 			Fname += ".pdf";
 			pdfPage = pdf.AddPage();
 			graph = XGraphics.FromPdfPage(pdfPage);
-			xImage = PdfSharp.Drawing.XImage.FromGdiPlusImage((Bitmap)ProgramProp.RSM.GetObject("LogoPdf"));
+			xImage = PdfImg.FromImage((Bitmap)ProgramProp.RSM.GetObject("LogoPdf"));
 
 			pdf.Info.Title = ltitle;
 			PrintHeader(ltitle);
@@ -279,8 +279,8 @@ namespace ClientIO
 			Fname = lfile + ".pdf";
 			pdfPage = pdf.AddPage();
 			graph = XGraphics.FromPdfPage(pdfPage);
-			xImage = PdfSharp.Drawing.XImage.FromGdiPlusImage((Bitmap)ProgramProp.RSM.GetObject("LogoPdf"));
-			font = new XFont("Arial", 10, XFontStyle.Regular);
+			xImage = PdfImg.FromImage((Bitmap)ProgramProp.RSM.GetObject("LogoPdf"));
+			font = new XFont("Arial", 10, XFontStyleEx.Regular);
 			pfont = new Font("Arial", 10, FontStyle.Regular);
 
 
@@ -292,7 +292,7 @@ namespace ClientIO
 			// A 1×1 bitmap supplies a GDI+ surface, so XGraphics can measure text before anything
 			// is drawn on a page.
 			var graphics = Graphics.FromImage(new Bitmap(1, 1));
-			var measureGraph = XGraphics.FromGraphics(graphics, new XSize(1, 1));
+			var measureGraph = XGraphics.CreateMeasureContext(new XSize(1, 1), XGraphicsUnit.Point, XPageDirection.Downwards);
 			// Only s[0] to s[8] are measured. Slots above 8 keep width 0, so a tenth column starts
 			// where the ninth does.
 			for (int i = 0; i < 9; i++)
@@ -464,7 +464,7 @@ namespace ClientIO
 			rowspace = 10;
 
 
-			font = new XFont("Arial", 8, XFontStyle.Regular);
+			font = new XFont("Arial", 8, XFontStyleEx.Regular);
 			pfont = new Font("Arial", 8, FontStyle.Regular);
 			// 17 points are left for the status icon drawn at the left margin under the "S"
 			// heading.
@@ -508,12 +508,12 @@ namespace ClientIO
 			{
 				// This icon is replaced below when the cell already holds a Bitmap. The cell value
 				// must be non-null either way.
-				sImage = PdfSharp.Drawing.XImage.FromGdiPlusImage(new Util_State().GetPictureState(row.Cells["S"].Value.ToString()));
+				sImage = PdfImg.FromImage(new Util_State().GetPictureState(row.Cells["S"].Value.ToString()));
 				int inc = 0;
 				int spos = 0;
 				if (row.Cells["S"].Value.GetType().Name.Equals("Bitmap"))
 				{
-					sImage = PdfSharp.Drawing.XImage.FromGdiPlusImage((Bitmap)row.Cells["S"].Value);
+					sImage = PdfImg.FromImage((Bitmap)row.Cells["S"].Value);
 					// Width and height both use PixelWidth * 0.5, so the icon is drawn square. For
 					// example, a 16-pixel icon becomes 8 × 8 points.
 					graph.DrawImage(sImage, leftMargin, topMargin + 1 + lineInc, sImage.PixelWidth * 0.5, sImage.PixelWidth * 0.5);
@@ -547,7 +547,7 @@ namespace ClientIO
 		/// </summary>
 		private void GInquiriesA(int step, DataGridViewRow row)
 		{
-			font = new XFont("Arial", 8, XFontStyle.Regular);
+			font = new XFont("Arial", 8, XFontStyleEx.Regular);
 			pfont = new Font("Arial", 8, FontStyle.Regular);
 			int lXpos = 15;
 			if (step == 1)
@@ -592,7 +592,7 @@ namespace ClientIO
 				// non-null for GetType().
 				if (row.Cells["S00"].Value.GetType().Name.Equals("Bitmap"))
 				{
-					sImage = PdfSharp.Drawing.XImage.FromGdiPlusImage((Bitmap)row.Cells["S00"].Value);
+					sImage = PdfImg.FromImage((Bitmap)row.Cells["S00"].Value);
 					graph.DrawImage(sImage, leftMargin, topMargin + 1 + lineInc, sImage.PixelWidth * 0.5, sImage.PixelWidth * 0.5);
 				}
 				graph.DrawString(row.Cells["ID00"].Value.ToString(), font, XBrushes.Black, new XRect(leftMargin + lXpos, topMargin + lineInc, pdfPage.Width.Point, pdfPage.Height.Point), XStringFormats.TopLeft); spos += l[inc++];
@@ -619,7 +619,7 @@ namespace ClientIO
 		/// </summary>
 		private void GOffersCA(int step, DataGridViewRow row)
 		{
-			font = new XFont("Arial", 8, XFontStyle.Regular);
+			font = new XFont("Arial", 8, XFontStyleEx.Regular);
 			pfont = new Font("Arial", 8, FontStyle.Regular);
 			int lXpos = 15;
 			if (step == 1)
@@ -663,7 +663,7 @@ namespace ClientIO
 				// The status icon is drawn only when S03 holds a Bitmap.
 				if (row.Cells["S03"].Value.GetType().Name.Equals("Bitmap"))
 				{
-					sImage = PdfSharp.Drawing.XImage.FromGdiPlusImage((Bitmap)row.Cells["S03"].Value);
+					sImage = PdfImg.FromImage((Bitmap)row.Cells["S03"].Value);
 					graph.DrawImage(sImage, leftMargin, topMargin + 1 + lineInc, sImage.PixelWidth * 0.5, sImage.PixelWidth * 0.5);
 				}
 				graph.DrawString(row.Cells["ID03"].Value.ToString(), font, XBrushes.Black, new XRect(leftMargin + lXpos, topMargin + lineInc, pdfPage.Width.Point, pdfPage.Height.Point), XStringFormats.TopLeft); spos += l[inc++];
@@ -689,7 +689,7 @@ namespace ClientIO
 		/// </summary>
 		private void GOffersA(int step, DataGridViewRow row)
 		{
-			font = new XFont("Arial", 8, XFontStyle.Regular);
+			font = new XFont("Arial", 8, XFontStyleEx.Regular);
 			pfont = new Font("Arial", 8, FontStyle.Regular);
 			int lXpos = 15;
 			if (step == 1)
@@ -732,7 +732,7 @@ namespace ClientIO
 				// The status icon is drawn only when S02 holds a Bitmap.
 				if (row.Cells["S02"].Value.GetType().Name.Equals("Bitmap"))
 				{
-					sImage = PdfSharp.Drawing.XImage.FromGdiPlusImage((Bitmap)row.Cells["S02"].Value);
+					sImage = PdfImg.FromImage((Bitmap)row.Cells["S02"].Value);
 					graph.DrawImage(sImage, leftMargin, topMargin + 1 + lineInc, sImage.PixelWidth * 0.5, sImage.PixelWidth * 0.5);
 				}
 				graph.DrawString(row.Cells["ID02"].Value.ToString(), font, XBrushes.Black, new XRect(leftMargin + lXpos, topMargin + lineInc, pdfPage.Width.Point, pdfPage.Height.Point), XStringFormats.TopLeft); spos += l[inc++];
@@ -789,7 +789,7 @@ namespace ClientIO
 			{
 				// The status icon is derived from the cell at index 1. It is read by position, so
 				// the grid's column order matters.
-				sImage = PdfSharp.Drawing.XImage.FromGdiPlusImage(new Util_State().GetPictureState(row.Cells[1].Value.ToString()));
+				sImage = PdfImg.FromImage(new Util_State().GetPictureState(row.Cells[1].Value.ToString()));
 				graph.DrawImage(sImage, leftMargin, topMargin + 1 + lineInc, sImage.PixelWidth * 0.5, sImage.PixelWidth * 0.5);
 				graph.DrawString(row.Cells["ID"].Value.ToString(), font, XBrushes.Black, new XRect(leftMargin + lXpos, topMargin + lineInc, pdfPage.Width.Point, pdfPage.Height.Point), XStringFormats.TopLeft);
 				graph.DrawString(row.Cells["V"].Value.ToString(), font, XBrushes.Black, new XRect(leftMargin + lXpos + l[0], topMargin + lineInc, pdfPage.Width.Point, pdfPage.Height.Point), XStringFormats.TopLeft);
@@ -834,7 +834,7 @@ namespace ClientIO
 			else if (step == 3)
 			{
 				// The icon comes from Cells[1] by position, as in the wine layout.
-				sImage = PdfSharp.Drawing.XImage.FromGdiPlusImage(new Util_State().GetPictureState(row.Cells[1].Value.ToString()));
+				sImage = PdfImg.FromImage(new Util_State().GetPictureState(row.Cells[1].Value.ToString()));
 				graph.DrawImage(sImage, leftMargin, topMargin + 1 + lineInc, sImage.PixelWidth * 0.5, sImage.PixelWidth * 0.5);
 				graph.DrawString(row.Cells["ID"].Value.ToString(), font, XBrushes.Black, new XRect(leftMargin + lXpos, topMargin + lineInc, pdfPage.Width.Point, pdfPage.Height.Point), XStringFormats.TopLeft);
 				graph.DrawString(row.Cells["V"].Value.ToString(), font, XBrushes.Black, new XRect(leftMargin + lXpos + l[0], topMargin + lineInc, pdfPage.Width.Point, pdfPage.Height.Point), XStringFormats.TopLeft);
@@ -887,7 +887,7 @@ namespace ClientIO
 			else if (step == 3)
 			{
 				// The icon comes from Cells[1] by position.
-				sImage = PdfSharp.Drawing.XImage.FromGdiPlusImage(new Util_State().GetPictureState(row.Cells[1].Value.ToString()));
+				sImage = PdfImg.FromImage(new Util_State().GetPictureState(row.Cells[1].Value.ToString()));
 				graph.DrawImage(sImage, leftMargin, topMargin + 1 + lineInc, sImage.PixelWidth * 0.5, sImage.PixelWidth * 0.5);
 				graph.DrawString(row.Cells["ID"].Value.ToString(), font, XBrushes.Black, new XRect(leftMargin + lXpos, topMargin + lineInc, pdfPage.Width.Point, pdfPage.Height.Point), XStringFormats.TopLeft);
 				graph.DrawString(row.Cells["V"].Value.ToString(), font, XBrushes.Black, new XRect(leftMargin + lXpos + l[0], topMargin + lineInc, pdfPage.Width.Point, pdfPage.Height.Point), XStringFormats.TopLeft);
@@ -908,7 +908,7 @@ namespace ClientIO
 		/// </summary>
 		private void GInquiriesCA(int step, DataGridViewRow row)
 		{
-			font = new XFont("Arial", 8, XFontStyle.Regular);
+			font = new XFont("Arial", 8, XFontStyleEx.Regular);
 			pfont = new Font("Arial", 8, FontStyle.Regular);
 			int lXpos = 15;
 			if (step == 1)
@@ -952,7 +952,7 @@ namespace ClientIO
 				// The status icon is drawn only when S01 holds a Bitmap.
 				if (row.Cells["S01"].Value.GetType().Name.Equals("Bitmap"))
 				{
-					sImage = PdfSharp.Drawing.XImage.FromGdiPlusImage((Bitmap)row.Cells["S01"].Value);
+					sImage = PdfImg.FromImage((Bitmap)row.Cells["S01"].Value);
 					graph.DrawImage(sImage, leftMargin, topMargin + 1 + lineInc, sImage.PixelWidth * 0.5, sImage.PixelWidth * 0.5);
 				}
 				graph.DrawString(row.Cells["ID01"].Value.ToString(), font, XBrushes.Black, new XRect(leftMargin + lXpos, topMargin + lineInc, pdfPage.Width.Point, pdfPage.Height.Point), XStringFormats.TopLeft); spos += l[inc++];
@@ -1004,7 +1004,7 @@ namespace ClientIO
 			else if (step == 3)
 			{
 				// The icon comes from Cells[1] by position.
-				sImage = PdfSharp.Drawing.XImage.FromGdiPlusImage(new Util_State().GetPictureState(row.Cells[1].Value.ToString()));
+				sImage = PdfImg.FromImage(new Util_State().GetPictureState(row.Cells[1].Value.ToString()));
 				graph.DrawImage(sImage, leftMargin, topMargin + 1 + lineInc, sImage.PixelWidth * 0.5, sImage.PixelWidth * 0.5);
 				graph.DrawString(row.Cells["ID"].Value.ToString(), font, XBrushes.Black, new XRect(leftMargin + lXpos, topMargin + lineInc, pdfPage.Width.Point, pdfPage.Height.Point), XStringFormats.TopLeft);
 				graph.DrawString(row.Cells["V"].Value.ToString(), font, XBrushes.Black, new XRect(leftMargin + lXpos + l[0], topMargin + lineInc, pdfPage.Width.Point, pdfPage.Height.Point), XStringFormats.TopLeft);
@@ -1057,7 +1057,7 @@ namespace ClientIO
 			else if (step == 3)
 			{
 				// The icon comes from Cells[1] by position.
-				sImage = PdfSharp.Drawing.XImage.FromGdiPlusImage(new Util_State().GetPictureState(row.Cells[1].Value.ToString()));
+				sImage = PdfImg.FromImage(new Util_State().GetPictureState(row.Cells[1].Value.ToString()));
 				graph.DrawImage(sImage, leftMargin, topMargin + 1 + lineInc, sImage.PixelWidth * 0.5, sImage.PixelWidth * 0.5);
 				graph.DrawString(row.Cells["ID"].Value.ToString(), font, XBrushes.Black, new XRect(leftMargin + lXpos, topMargin + lineInc, pdfPage.Width.Point, pdfPage.Height.Point), XStringFormats.TopLeft);
 				graph.DrawString(row.Cells["CREATED"].Value.ToString(), font, XBrushes.Black, new XRect(leftMargin + lXpos + l[0], topMargin + lineInc, pdfPage.Width.Point, pdfPage.Height.Point), XStringFormats.TopLeft);
@@ -1084,8 +1084,8 @@ namespace ClientIO
 			Fname = lfile + ".pdf";
 			pdfPage = pdf.AddPage();
 			graph = XGraphics.FromPdfPage(pdfPage);
-			xImage = PdfSharp.Drawing.XImage.FromGdiPlusImage((Bitmap)ProgramProp.RSM.GetObject("LogoPdf"));
-			font = new XFont("Arial", 10, XFontStyle.Regular);
+			xImage = PdfImg.FromImage((Bitmap)ProgramProp.RSM.GetObject("LogoPdf"));
+			font = new XFont("Arial", 10, XFontStyleEx.Regular);
 			pfont = new Font("Arial", 10, FontStyle.Regular);
 
 			PrintHeader(lfile);

@@ -3,9 +3,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using QuameLin;
 using StructuriesObjects;
-using ClientIO.ClientLogicSupports;
-using ClientIO.ClientLogicData;
-using ClientIO.Properties;
 
 namespace ClientIO
 {

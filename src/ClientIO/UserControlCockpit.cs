@@ -8,12 +8,9 @@ using System.Data.SQLite;
 using System.Collections.Generic;
 using Newtonsoft.Json;
 using System.IO;
-using ClientIO.ClientLogicSupports;
-using ClientIO.ClientLogicData;
 using System.Windows.Forms;
 using System.Drawing;
 using System.IO.Compression;
-using ClientIO.Properties;
 using ServerIO;
 
 namespace ClientIO

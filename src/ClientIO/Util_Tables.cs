@@ -21,8 +21,8 @@ using System.Data.OleDb;
 using System.IO.Compression;
 using System.Diagnostics;
 using System.Diagnostics.Eventing.Reader;
-using static QuameLin;
-using static StructuriesObjects;
+using QuameLin;
+using StructuriesObjects;
 using System.Threading;
 
 
@@ -33,10 +33,10 @@ namespace ClientIO
         // *************************************************************
         //EXEC TABLES
         [DllImport("user32.dll")]
-        private static extern IntPtr FindWindow(string lpClassName, string lpWindowName);
+        public static extern IntPtr FindWindow(string lpClassName, string lpWindowName);
 
         [DllImport("user32.dll")]
-        private static extern bool SetForegroundWindow(IntPtr hWnd);
+        public static extern bool SetForegroundWindow(IntPtr hWnd);
 
         // new db version
         public void GetAutoLogin()

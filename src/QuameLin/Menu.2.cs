@@ -7,10 +7,8 @@ using System.Security.Cryptography;
 using System.Net.Sockets;
 
 using ServerIO;
-using SelriliaDataSets;
 using Newtonsoft.Json;
-using SelriliaObjects;
-using SelriliaXML;
+using StructuriesObjects;
 
 
 

@@ -1,5 +1,3 @@
-using ClassLibrary3;
-using e_VinoT;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using Newtonsoft.Json.Serialization;

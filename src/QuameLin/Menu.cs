@@ -1,8 +1,6 @@
 using ClientIO;
-using FilterImageClasses;
 using ServerIO;
 using StructuriesObjects;
-using StructuriesServer;
 using System.Windows.Forms;
 using System.Runtime.InteropServices;
 using System.Collections.Generic;

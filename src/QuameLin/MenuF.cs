@@ -14,12 +14,10 @@ using StructuriesObjects;
 using ClientIO;
 using ServerIO;
 using ChatIO;
-using XmlConfIO;
 using Newtonsoft.Json;
 using System.Data.SQLite;
 using System.Data.SqlClient;
 using QuameLin;
-using StructuriesNotes;
 
 
 namespace QuameLin
@@ -241,7 +239,7 @@ namespace QuameLin
             {
                 buttonChat.Text = "Chat Admin";
                 DateTime? chat_read = null;
-                if (Util_Chats.GetChatWasRead1(0, false, ref chat_read, SessionID.user.id))
+                if (Util_Chats.GetChatWasRead1(0, false, ref chat_read, SessionID.user.id, null, null, null, false))
                 {
                     buttonChat.Font = new Font(buttonChat.Font, FontStyle.Bold);
                 }
@@ -364,7 +362,7 @@ namespace QuameLin
                     break;
                 case 5:
                     if (ltread[5] != null) { if (ltread[5].IsAlive) { ltread[5].Interrupt(); ltread[5].Abort(); dataGridView5.Rows.Clear(); dataGridView5.ScrollBars = ScrollBars.Both; return; } }
-                    (new C_Favorites()).FavoritesList(ref ltread[5], Program.objekty, dataGridView5, (Label)lfavorites5);
+                    (new C_Favorites()).FavoritesList(ref ltread[5], Program.objekty, dataGridView5, lfavorites5);
                     Util_Tables.LoadLayoutDatagrid(this.dataGridView5);
                     ogrid = dataGridView5;
                     break;

@@ -351,7 +351,7 @@ namespace QuameLin
                             // The ID cell must hold a boxed int; unboxing any other numeric type
                             // throws InvalidCastException.
                             so.trieda = "OfferT"; so.object_id = (int)go.Rows[e.RowIndex].Cells["ID"].Value;
-                            var c_cu = new StructuriesObjects.ObjectCanUpdateResponse<OfferT>();
+                            var c_cu = new QuameLin.ObjectCanUpdateResponse<OfferT>();
                             c_cu = new ClientIO.C_ObjectCanUpdate<OfferT>().ObjectCanUpdate(so); if (c_cu.result) sf.can_update = c_cu.can_update;
                         }
                     }
@@ -429,7 +429,7 @@ namespace QuameLin
                         {
                             var si = new ObjectCanUpdate();
                             si.trieda = "InquiryT"; si.object_id = (int)go.Rows[e.RowIndex].Cells["ID"].Value;
-                            var i_cu = new StructuriesObjects.ObjectCanUpdateResponse<InquiryT>();
+                            var i_cu = new QuameLin.ObjectCanUpdateResponse<InquiryT>();
                             i_cu = new ClientIO.C_ObjectCanUpdate<InquiryT>().ObjectCanUpdate(si); if (i_cu.result) sf.can_update = i_cu.can_update;
                         }
                     }

@@ -1,4 +1,5 @@
 using ClientIO;
+using ServerIO;
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;

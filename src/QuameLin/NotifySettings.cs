@@ -93,7 +93,7 @@ namespace QuameLin
             {
                 if (isuser)
                 {
-                    var o2 = new StructuriesObjects.ObjectRead();
+                    var o2 = new QuameLin.ObjectRead();
                     o2.trieda = "UserSettings";
                     var r3 = new ServerIO.ServerIO<ObjectReadResponse<UserSettings>>().sendRequest(o2, null, null);
                     // On failure, the settings already in the session stay in use.
@@ -442,14 +442,14 @@ namespace QuameLin
                 SessionIDusersettings.send_notifications_to_email = checksnemail.Checked;
             }
 
-            var o = new ObjectWrite<StructuriesObjects.UserSettings>();
+            var o = new ObjectWrite<QuameLin.UserSettings>();
             o.objekt = isuser ? ServerIO.SessionID.usersettings : SessionIDusersettings;
             o.trieda = "UserSettings";
             o.id_user = isuser ? ServerIO.SessionID.user.id : SessionIDuser.id;
             try
             {
                 var r = new ServerIO.ServerIO<ServerResponse>();
-                StructuriesObjects.ServerResponse a = r.sendRequest(o,null,null);
+                QuameLin.ServerResponse a = r.sendRequest(o,null,null);
             }
             catch (System.Net.WebException ex)
             {
@@ -499,7 +499,7 @@ namespace QuameLin
             try
             {
                 var r = new ServerIO.ServerIO<UserNotificationSettingsWriteResponse>();
-                StructuriesObjects.UserNotificationSettingsWriteResponse a = r.sendRequest(o2, null, null);
+                QuameLin.UserNotificationSettingsWriteResponse a = r.sendRequest(o2, null, null);
                 if (a.result)
                 {
                     foreach (KeyValuePair<int, UserNotificationSettings> it in a.changed)
@@ -609,14 +609,14 @@ namespace QuameLin
                     }
                     if (l.Count>0)
                     {
-                        StructuriesObjects.ObjectWrite<StructuriesObjects.UserNotificationSettingsOV> o = new StructuriesObjects.ObjectWrite<StructuriesObjects.UserNotificationSettingsOV>();
+                        QuameLin.ObjectWrite<StructuriesObjects.UserNotificationSettingsOV> o = new QuameLin.ObjectWrite<StructuriesObjects.UserNotificationSettingsOV>();
                         o.objekty = l;
                         o.trieda = "UserNotificationSettingsOV";
                         o.id_user = isuser ? ServerIO.SessionID.user.id : SessionIDuser.id;
                         try
                         {
                             var r = new ServerIO.ServerIO<BagerResponse<UserNotificationSettingsOV>>();
-                            StructuriesObjects.BagerResponse<UserNotificationSettingsOV> a = r.sendRequest(o, null, null);
+                            QuameLin.BagerResponse<UserNotificationSettingsOV> a = r.sendRequest(o, null, null);
                             if (a.result)
                             {
                                 ServerIO.ServerBager<UserNotificationSettingsOV> f = new ServerIO.ServerBager<UserNotificationSettingsOV>();
@@ -642,7 +642,7 @@ namespace QuameLin
                         if (ProgramCONNECTED)
                         {
                             var r = new ServerIO.ServerIO<BagerResponse<UserNotificationSettingsOV>>();
-                            StructuriesObjects.BagerResponse<UserNotificationSettingsOV> a = r.sendRequest(e, null, null);
+                            QuameLin.BagerResponse<UserNotificationSettingsOV> a = r.sendRequest(e, null, null);
                             if (a.result)
                             {
                                 ServerIO.ServerBager<UserNotificationSettingsOV> f = new ServerIO.ServerBager<UserNotificationSettingsOV>();
@@ -696,14 +696,14 @@ namespace QuameLin
                     }
                     if (l.Count > 0)
                     {
-                        StructuriesObjects.ObjectWrite<StructuriesObjects.UserNotificationSettingsOV> o = new StructuriesObjects.ObjectWrite<StructuriesObjects.UserNotificationSettingsOV>();
+                        QuameLin.ObjectWrite<StructuriesObjects.UserNotificationSettingsOV> o = new QuameLin.ObjectWrite<StructuriesObjects.UserNotificationSettingsOV>();
                         o.objekty = l;
                         o.trieda = "UserNotificationSettingsOV";
                         o.id_user = isuser ? ServerIO.SessionID.user.id : SessionIDuser.id;
                         try
                         {
                             var r = new ServerIO.ServerIO<BagerResponse<UserNotificationSettingsOV>>();
-                            StructuriesObjects.BagerResponse<UserNotificationSettingsOV> a = r.sendRequest(o, null, null);
+                            QuameLin.BagerResponse<UserNotificationSettingsOV> a = r.sendRequest(o, null, null);
                             if (a.result)
                             {
                                 ServerIO.ServerBager<UserNotificationSettingsOV> f = new ServerIO.ServerBager<UserNotificationSettingsOV>();
@@ -729,7 +729,7 @@ namespace QuameLin
                         if (ProgramCONNECTED)
                         {
                             var r = new ServerIO.ServerIO<BagerResponse<UserNotificationSettingsOV>>();
-                            StructuriesObjects.BagerResponse<UserNotificationSettingsOV> a = r.sendRequest(e, null, null);
+                            QuameLin.BagerResponse<UserNotificationSettingsOV> a = r.sendRequest(e, null, null);
                             if (a.result)
                             {
                                 ServerIO.ServerBager<UserNotificationSettingsOV> f = new ServerIO.ServerBager<UserNotificationSettingsOV>();

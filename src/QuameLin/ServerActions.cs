@@ -84,7 +84,7 @@ namespace QuameLin
         /// </summary>
         public static string Homedir = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "evino");
         public static object Gmenu;
-        public static object GmenuTC;
+        public static System.Windows.Forms.TabControl GmenuTC;
         public static System.Resources.ResourceManager RSM;
 
         public static System.Drawing.Bitmap Icon;
