@@ -716,6 +716,8 @@ namespace QuameLin
 
         public Menu()
         {
+            // Mono scales the form inside InitializeComponent, which already raises SizeChanged.
+            this.Tag = this.Width;
             InitializeComponent();
             InitializeMenu();
             // Tab page 11 is kept in a field and then taken off the tab control, so it starts

@@ -47,6 +47,7 @@ namespace QuameLin
             icons.Images.Add((Image)ProgramProp.RSM.GetObject("noread"));
             icons.Images.Add((Image)ProgramProp.RSM.GetObject("inoread"));
             tabcontrol1.ImageList = icons;
+            ogrid = dataGridView0;
 
             checkautobager_onoff.Checked = Global.autobager_onoff;
             Global.checkAutoRefreshWindow = Util_Tables.GetParamB("checkAutoRefreshWindow") == "true";
