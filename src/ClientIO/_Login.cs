@@ -8,6 +8,8 @@ namespace ClientIO
 {
     public class _Login
     {
+        /// <summary>The server's message when it refused the login.</summary>
+        public string error_message;
 
         public Boolean AuthLogin(QuameLin.AuthLogin A)
         {
@@ -31,6 +33,7 @@ namespace ClientIO
                     
                 }else
                 {
+                    error_message = odpoved.error_message;
                     ServerIO.SessionID.session_id = null;
                     ServerIO.SessionID.session_name = null;
                     ServerIO.SessionID.session_password = null;
