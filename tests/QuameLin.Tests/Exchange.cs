@@ -1,0 +1,146 @@
+using System;
+using System.Collections.Specialized;
+using System.Diagnostics;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Windows.Forms;
+using ClientIO;
+using ServerIO;
+using StructuriesObjects;
+using Xunit;
+
+namespace QuameLin.Tests
+{
+    /// <summary>
+    /// The stub server on a free port with a fresh data folder, and the program set up against it
+    /// as Program.Main does (paths, Identify, the local databases), in a fresh home folder.
+    /// </summary>
+    public class Exchange : IDisposable
+    {
+        public readonly int Port;
+        public readonly string Home;
+        private readonly Process stub;
+        private Menu menu;
+
+        /// <summary>The main window, made once (not shown); Menu_Load's ProgramProp.Gmenu is set with it.</summary>
+        public Menu Menu
+        {
+            get
+            {
+                if (menu == null)
+                {
+                    menu = new Menu();
+                    ProgramProp.Gmenu = menu;
+                }
+                return menu;
+            }
+        }
+
+        public Exchange()
+        {
+            Port = FreePort();
+            string root = Path.Combine(Path.GetTempPath(), "quamelin-tests-" + Guid.NewGuid().ToString("N"));
+            Home = Path.Combine(root, "home");
+            Directory.CreateDirectory(Home);
+            string exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", "..", "..", "stubs", "ExchangeStub", "bin", "ExchangeStub.exe");
+            stub = Process.Start(new ProcessStartInfo("mono", "\"" + Path.GetFullPath(exe) + "\" --port " + Port + " --data \"" + Path.Combine(root, "data") + "\"")
+            {
+                UseShellExecute = false,
+                RedirectStandardOutput = true
+            });
+            stub.StandardOutput.ReadLine();
+
+            Environment.SetEnvironmentVariable("SystemRoot", "/");
+            Program.SetPaths(Settings(Port), Home);
+            Program.CONNECTED = true;
+            Program.id_installation = new Util_Tables().Identify("1.0.0.0", ref Program.CONNECTED, 1);
+            Program.RestoreSession();
+            Program.LoadData();
+        }
+
+        public static NameValueCollection Settings(int port)
+        {
+            return new NameValueCollection
+            {
+                { "ServerPath", "//127.0.0.1:" + port + "/" },
+                { "Database.P", "wineP/" },
+                { "Download", "http://127.0.0.1:" + port + "/download/" }
+            };
+        }
+
+        private static int FreePort()
+        {
+            var l = new TcpListener(IPAddress.Loopback, 0);
+            l.Start();
+            int port = ((IPEndPoint)l.LocalEndpoint).Port;
+            l.Stop();
+            return port;
+        }
+
+        /// <summary>Logs out and in again as this user, as the Login dialog and the Menu do, and syncs.</summary>
+        public void LogInAs(string email, string password)
+        {
+            LogOut();
+            Assert.Null(new Login().LogIn(email, password));
+            new Util_Tables().SetUtcnull();
+            Program.LoadData();
+            new RunBager().run();
+        }
+
+        /// <summary>What buttlogout_Click does to the session and the local database.</summary>
+        public void LogOut()
+        {
+            SessionID.session_id = null;
+            SessionID.session_name = null;
+            SessionID.session_password = null;
+            SessionID.user = null;
+            var util = new Util_Tables();
+            util.SetAutoLogin();
+            util.SetUtcnull();
+            Program.LoadData();
+        }
+
+        public void Dispose()
+        {
+            try { stub.Kill(); } catch (InvalidOperationException) { }
+        }
+    }
+
+    [CollectionDefinition("exchange")]
+    public class ExchangeCollection : ICollectionFixture<Exchange>
+    {
+    }
+
+    /// <summary>
+    /// Answers the program's message boxes while a call runs (they would wait for a click): a
+    /// WinForms timer, which ticks inside a message box's modal loop, closes each one and keeps its text.
+    /// </summary>
+    public sealed class MessageBoxes : IDisposable
+    {
+        public readonly System.Collections.Generic.List<string> Texts = new System.Collections.Generic.List<string>();
+        private readonly Timer timer = new Timer { Interval = 50 };
+
+        public MessageBoxes()
+        {
+            timer.Tick += (s, e) =>
+            {
+                foreach (Form f in Application.OpenForms)
+                    if (f.GetType().Name.Contains("MessageBox"))
+                    {
+                        var text = f.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+                        Texts.Add(f.Text + ": " + (text == null ? "" : text.GetValue(f)));
+                        f.Close();
+                        return;
+                    }
+            };
+            timer.Start();
+        }
+
+        public void Dispose()
+        {
+            timer.Stop();
+            timer.Dispose();
+        }
+    }
+}
