@@ -48,6 +48,11 @@ namespace QuameLin
             icons.Images.Add((Image)ProgramProp.RSM.GetObject("inoread"));
             tabcontrol1.ImageList = icons;
             ogrid = dataGridView0;
+            // The form was scaled after its controls were placed (Mono scales inside
+            // InitializeComponent): place them again for the final size.
+            Menu_SizeChanged(this, EventArgs.Empty);
+            // labelname overlaps the LOGIN button; Mono stacks the later-added label on top.
+            buttLogin0.BringToFront();
 
             checkautobager_onoff.Checked = Global.autobager_onoff;
             Global.checkAutoRefreshWindow = Util_Tables.GetParamB("checkAutoRefreshWindow") == "true";
