@@ -23,7 +23,7 @@ namespace QuameLin.Tests
         private readonly Process stub;
         private Menu menu;
 
-        /// <summary>The main window, made once (not shown); Menu_Load's ProgramProp.Gmenu is set with it.</summary>
+        /// <summary>The main window, made and loaded once (not shown).</summary>
         public Menu Menu
         {
             get
@@ -31,7 +31,8 @@ namespace QuameLin.Tests
                 if (menu == null)
                 {
                     menu = new Menu();
-                    ProgramProp.Gmenu = menu;
+                    using (new MessageBoxes("privacy policy", "Ok"))
+                        MessageBoxes.Call(menu, "Menu_Load", menu, EventArgs.Empty);
                 }
                 return menu;
             }
@@ -121,12 +122,18 @@ namespace QuameLin.Tests
         public readonly System.Collections.Generic.List<string> Texts = new System.Collections.Generic.List<string>();
         private readonly Timer timer = new Timer { Interval = 50 };
 
-        public MessageBoxes()
+        /// <param name="dialog">the caption of another dialog to answer by pressing its button <paramref name="button"/></param>
+        public MessageBoxes(string dialog = null, string button = null)
         {
             timer.Tick += (s, e) =>
             {
                 foreach (Form f in Application.OpenForms)
-                    if (f.GetType().Name.Contains("MessageBox"))
+                    if (dialog != null && f.Text == dialog && f.Visible)
+                    {
+                        foreach (Control c in f.Controls)
+                            if (c is Button && c.Text == button) { Texts.Add(f.Text); ((Button)c).PerformClick(); return; }
+                    }
+                    else if (f.GetType().Name.Contains("MessageBox"))
                     {
                         var text = f.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
                         Texts.Add(f.Text + ": " + (text == null ? "" : text.GetValue(f)));
@@ -135,6 +142,18 @@ namespace QuameLin.Tests
                     }
             };
             timer.Start();
+        }
+
+        /// <summary>A private member of a form (its controls are private fields).</summary>
+        public static T Field<T>(object o, string name)
+        {
+            return (T)o.GetType().GetField(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(o);
+        }
+
+        /// <summary>Calls a private handler of a form.</summary>
+        public static object Call(object o, string name, params object[] args)
+        {
+            return o.GetType().GetMethod(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance).Invoke(o, args);
         }
 
         public void Dispose()
