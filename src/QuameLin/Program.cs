@@ -50,6 +50,8 @@ namespace QuameLin
             LoadData();
             if (CONNECTED)
             {
+                // Actions queued offline in an earlier run are still in _USTACK.
+                Global.Stack_OnOff = Global.Stack_OnOff || Util_Tables.GetCount("_USTACK", "_USTACK") > 0;
                 if (Global.Stack_OnOff) new Util_Stack().Stack_Run();
                 new RunBager().run();
                 util.DownloadCDB(ProgramPathWeb.Download);
