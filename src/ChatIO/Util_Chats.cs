@@ -332,7 +332,7 @@ namespace ChatIO
                         // indented, and a client sees messages from the admin indented.
                         if (ServerIO.SessionID.user.admin)
                         {
-                            string str = (chatMessage.to_admin ? "           " : "") + chatMessage.id.ToString() + chatMessage.sent.ToString() + " " + chatMessage.text + Environment.NewLine;
+                            string str = (chatMessage.to_admin ? "           " : "") + chatMessage.id.ToString() + " " + chatMessage.sent.ToString() + " " + chatMessage.text + Environment.NewLine;
                             lrichTextBox.AppendText(str);
                             // The flag is overwritten on every row, so only the last message by
                             // sent time decides the result.
@@ -340,7 +340,7 @@ namespace ChatIO
                         }
                         else
                         {
-                            string str = (chatMessage.to_admin ? "" : "           ") + chatMessage.id.ToString() + chatMessage.sent.ToString() + " " + chatMessage.text + Environment.NewLine;
+                            string str = (chatMessage.to_admin ? "" : "           ") + chatMessage.id.ToString() + " " + chatMessage.sent.ToString() + " " + chatMessage.text + Environment.NewLine;
                             lrichTextBox.AppendText(str);
                             flag = !chatMessage.to_admin;
                             // Maps the text box line index to the message id. The key is the line
@@ -630,10 +630,9 @@ namespace ChatIO
             ChatIO.Util_Chats chatIoUtilChats = new ChatIO.Util_Chats();
             Chat chat = chatIoUtilChats.Get_Chat_Head(ltype, lid_client, lid_offer, lid_request, id_client_question, new bool?(two_chat));
             string lid_chat = "";
-            // The head is looked up with id_client_question, but a missing head is created with a
-            // null question key.
+            // A missing head is created with the same question key it was looked up with.
             if (chat == null)
-                lid_chat = chatIoUtilChats.Set_Chat_Head(ltype, to_admin, chat, lCONNECTED, lid_client, lid_offer, lid_request, new int?(), two_chat);
+                lid_chat = chatIoUtilChats.Set_Chat_Head(ltype, to_admin, chat, lCONNECTED, lid_client, lid_offer, lid_request, id_client_question, two_chat);
             else
                 lid_chat = chat.id.ToString();
             ChatAttachment chatAttachment = new ChatAttachment();
