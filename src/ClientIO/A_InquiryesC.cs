@@ -303,7 +303,7 @@ namespace ClientIO
                                         DataGridViewImageCell cell = new DataGridViewImageCell();
                                         cell.Value = (new Util_State()).GetPictureState(row.Cells[dgw.Columns["S01"].Index].Value.ToString());
                                         cell.ToolTipText = (new Util_State()).GetTootipState(row.Cells[dgw.Columns["S01"].Index].Value.ToString());
-                                    row.Cells[dgw.Columns["S01"].Index] = cell;
+                                    GridCell.Set(row.Cells, dgw.Columns["S01"].Index, cell);
                                         row.Cells[dgw.Columns["S01"].Index].ReadOnly = true;
                                     }
                                 // "H" in the first cell's tag marks a hidden inquiry for the
@@ -311,7 +311,7 @@ namespace ClientIO
                                 row.Cells[0].Tag = (obj.is_hidden ? "H" : "");
                                 DataGridViewTextBoxCell cellt = new DataGridViewTextBoxCell();
                                     cellt.Value = "";
-                                row.Cells[dgw.Columns["STAT01"].Index] = cellt;
+                                GridCell.Set(row.Cells, dgw.Columns["STAT01"].Index, cellt);
                                     row.Cells[dgw.Columns["STAT01"].Index].ReadOnly = true;
                                 // "H" on the chat cell means there is no chat.
                                 row.Cells[dgw.Columns["CHAT01"].Index].Tag = (chata ? "" : "H");
@@ -453,7 +453,7 @@ namespace ClientIO
                                                 cell = new DataGridViewImageCell();
                                                 cell.Value = (new Util_State()).GetPictureState(rows2.Cells[dgw.Columns["S01"].Index].Value.ToString());
                                                 cell.ToolTipText = (new Util_State()).GetTootipState(rows2.Cells[dgw.Columns["S01"].Index].Value.ToString());
-                                                rows2.Cells[dgw.Columns["S01"].Index] = cell;
+                                                GridCell.Set(rows2.Cells, dgw.Columns["S01"].Index, cell);
                                             }
                                             rows2.Cells[0].Tag = (offerC.is_hidden ? "H" : "");
                                             rows2.Cells[dgw.Columns["S01"].Index].ReadOnly = true;
@@ -468,7 +468,7 @@ namespace ClientIO
                                                 else
                                                 {DataGridViewTextBoxCell cello = new DataGridViewTextBoxCell();
                                                     cello.Value = "";
-                                                    rows2.Cells[dgw.Columns["STAT01"].Index] = cello;
+                                                    GridCell.Set(rows2.Cells, dgw.Columns["STAT01"].Index, cello);
                                                     rows2.Cells[dgw.Columns["STAT01"].Index].ReadOnly = true;
                                                 }
                                             else

@@ -223,14 +223,14 @@ namespace ClientIO
                                             DataGridViewImageCell dataGridViewImageCell1 = new DataGridViewImageCell();
                                             dataGridViewImageCell1.Value = new Util_State().GetPictureState(row.Cells[dgw.Columns["S00"].Index].Value.ToString());
                                             dataGridViewImageCell1.ToolTipText = new Util_State().GetTootipState(row.Cells[dgw.Columns["S00"].Index].Value.ToString());
-                                            row.Cells[dgw.Columns["S00"].Index] = dataGridViewImageCell1;
+                                            GridCell.Set(row.Cells, dgw.Columns["S00"].Index, dataGridViewImageCell1);
                                             row.Cells[dgw.Columns["S00"].Index].ReadOnly = true;
                                         }
                                         row.Cells[0].Tag = A.is_hidden ? "H" : "";
                                         // Main ITEM  VARIABLES
                                         DataGridViewTextBoxCell dataGridViewTextBoxCell1 = new DataGridViewTextBoxCell();
                                         dataGridViewTextBoxCell1.Value = "";
-                                        row.Cells[dgw.Columns["STAT00"].Index] = dataGridViewTextBoxCell1;
+                                        GridCell.Set(row.Cells, dgw.Columns["STAT00"].Index, dataGridViewTextBoxCell1);
                                         row.Cells[dgw.Columns["STAT00"].Index].ReadOnly = true;
                                         // H hides the chat button's order mark unless the user has
                                         // an order on it.
@@ -355,7 +355,7 @@ namespace ClientIO
                                                                 DataGridViewImageCell dataGridViewImageCell2 = new DataGridViewImageCell();
                                                                 dataGridViewImageCell2.Value = new Util_State().GetPictureState(row1.Cells[dgw.Columns["S00"].Index].Value.ToString());
                                                                 dataGridViewImageCell2.ToolTipText = new Util_State().GetTootipState(row1.Cells[dgw.Columns["S00"].Index].Value.ToString());
-                                                                row1.Cells[dgw.Columns["S00"].Index] = dataGridViewImageCell2;
+                                                                GridCell.Set(row1.Cells, dgw.Columns["S00"].Index, dataGridViewImageCell2);
                                                             }
 
 
@@ -371,7 +371,7 @@ namespace ClientIO
                                                                 {
                                                                     DataGridViewTextBoxCell dataGridViewTextBoxCell3 = new DataGridViewTextBoxCell();
                                                                     dataGridViewTextBoxCell3.Value = "";
-                                                                    row1.Cells[dgw.Columns["STAT00"].Index] = dataGridViewTextBoxCell3;
+                                                                    GridCell.Set(row1.Cells, dgw.Columns["STAT00"].Index, dataGridViewTextBoxCell3);
                                                                     row1.Cells[dgw.Columns["STAT00"].Index].ReadOnly = true;
                                                                 }
                                                             }

@@ -220,13 +220,13 @@ namespace ClientIO
                                             DataGridViewImageCell cell11 = new DataGridViewImageCell();
                                             cell11.Value = new Util_State().GetPictureState(row.Cells[dgw.Columns["S02"].Index].Value.ToString());
                                             cell11.ToolTipText = new Util_State().GetTootipState(row.Cells[dgw.Columns["S02"].Index].Value.ToString());
-                                            row.Cells[dgw.Columns["S02"].Index] = cell11;
+                                            GridCell.Set(row.Cells, dgw.Columns["S02"].Index, cell11);
                                             row.Cells[dgw.Columns["S02"].Index].ReadOnly = true;
                                         }
                                         row.Cells[0].Tag = o.is_hidden ? "H" : "";
                                         var cell33 = new DataGridViewTextBoxCell();
                                         cell33.Value = "";
-                                        row.Cells[dgw.Columns["STAT02"].Index] = cell33;
+                                        GridCell.Set(row.Cells, dgw.Columns["STAT02"].Index, cell33);
                                         row.Cells[dgw.Columns["STAT02"].Index].ReadOnly = true;
                                         // "H" on the chat button tag means no chat that is not
                                         // closed was found for this row.
@@ -319,7 +319,7 @@ namespace ClientIO
                                                             DataGridViewImageCell cell12 = new DataGridViewImageCell();
                                                             cell12.Value = new Util_State().GetPictureState(row2.Cells[dgw.Columns["S02"].Index].Value.ToString());
                                                             cell12.ToolTipText = new Util_State().GetTootipState(row2.Cells[dgw.Columns["S02"].Index].Value.ToString());
-                                                            row2.Cells[dgw.Columns["S02"].Index] = cell12;
+                                                            GridCell.Set(row2.Cells, dgw.Columns["S02"].Index, cell12);
                                                             row2.Cells[dgw.Columns["S02"].Index].ReadOnly = true;
                                                         }
                                                         // Partner rows carry no hidden marker. They also get
@@ -329,17 +329,17 @@ namespace ClientIO
                                                         row2.Cells[dgw.Columns["RO02"].Index].Style.Alignment = DataGridViewContentAlignment.MiddleRight;
                                                         var cell13 = new DataGridViewTextBoxCell();
                                                         cell13.Value = "";
-                                                        row2.Cells[dgw.Columns["ACTIVE2"].Index] = cell13;
+                                                        GridCell.Set(row2.Cells, dgw.Columns["ACTIVE2"].Index, cell13);
                                                         row2.Cells[dgw.Columns["ACTIVE2"].Index].ReadOnly = true;
                                                         var cell133 = new DataGridViewTextBoxCell();
                                                         cell133.Value = "";
-                                                        row2.Cells[dgw.Columns["PUBLIC02"].Index] = cell133;
+                                                        GridCell.Set(row2.Cells, dgw.Columns["PUBLIC02"].Index, cell133);
                                                         row2.Cells[dgw.Columns["PUBLIC02"].Index].ReadOnly = true;
                                                         row2.Cells[dgw.Columns["ACTIVE2"].Index].Tag = " ";
                                                         row2.Cells[dgw.Columns["PUBLIC02"].Index].Tag = " ";
                                                         var cell134 = new DataGridViewTextBoxCell();
                                                         cell134.Value = "";
-                                                        row2.Cells[dgw.Columns["SELECT2"].Index] = cell134;
+                                                        GridCell.Set(row2.Cells, dgw.Columns["SELECT2"].Index, cell134);
                                                         row2.Cells[dgw.Columns["SELECT2"].Index].ReadOnly = true;
                                                         // Without an order the status cell is blank. With an
                                                         // order its tag is set to "STAT02".
@@ -347,7 +347,7 @@ namespace ClientIO
                                                         {
                                                             DataGridViewTextBoxCell cell14 = new DataGridViewTextBoxCell();
                                                             cell14.Value = "";
-                                                            row2.Cells[dgw.Columns["STAT02"].Index] = cell14;
+                                                            GridCell.Set(row2.Cells, dgw.Columns["STAT02"].Index, cell14);
                                                             row2.Cells[dgw.Columns["STAT02"].Index].ReadOnly = true;
                                                         }
                                                         else row2.Cells[dgw.Columns["STAT02"].Index].Tag = "STAT02";

@@ -196,7 +196,7 @@ namespace ClientIO
                 {
                     DataGridViewTextBoxCell Bunka_textu = new DataGridViewTextBoxCell();
                     Bunka_textu.Value = "";
-                    Riadok.Cells[0] = Bunka_textu;
+                    GridCell.Set(Riadok.Cells, 0, Bunka_textu);
 
                 }
                 // The cast needs HIDE to hold a bool in every row; a null value throws.
@@ -211,7 +211,7 @@ namespace ClientIO
                 buttonCol.Visible = true;
                 var buttonCell = new DataGridViewButtonCell();
                 buttonCell.Value = buttonCol;
-                Riadok.Cells["Send"] = buttonCell;
+                GridCell.Set(Riadok.Cells, "Send", buttonCell);
                 Riadok.Cells["Send"].Value = "Send";
 
 
@@ -233,7 +233,7 @@ namespace ClientIO
                 buttonCol2.Visible = true;
                 var buttonCell2 = new DataGridViewButtonCell();
                 buttonCell2.Value = buttonCol2;
-                Riadok.Cells["CHAT"] = buttonCell2;
+                GridCell.Set(Riadok.Cells, "CHAT", buttonCell2);
                 Riadok.Cells["CHAT"].Value = expirat ? "CHAT" : ""; 
                 Riadok.Cells["CHAT"].Tag = expirat ? "H":""; 
 

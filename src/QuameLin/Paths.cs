@@ -14,8 +14,8 @@ namespace QuameLin
     public static class DatabasePathName
     {
         public static string Path;
-        public static string BName = "miratra.sqlite";
-        public static string CName = "miratra.sqlite";
+        public static string BName = "evino.sqlite";
+        public static string CName = "evino.sqlite";
     }
 
     /// <summary>Local program folder (ends in a separator) and the installer's file name.</summary>

@@ -23,7 +23,7 @@ namespace QuameLin.Tests
         private readonly Process stub;
         private Menu menu;
 
-        /// <summary>The main window, made and loaded once (not shown).</summary>
+        /// <summary>The main window, made and shown once (Menu_Load runs).</summary>
         public Menu Menu
         {
             get
@@ -32,7 +32,7 @@ namespace QuameLin.Tests
                 {
                     menu = new Menu();
                     using (new MessageBoxes("privacy policy", "Ok"))
-                        MessageBoxes.Call(menu, "Menu_Load", menu, EventArgs.Empty);
+                        menu.Show();
                 }
                 return menu;
             }
