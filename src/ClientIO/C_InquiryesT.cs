@@ -315,7 +315,7 @@ namespace ClientIO
                     {
                         DataGridViewTextBoxCell cell = new DataGridViewTextBoxCell();
                         cell.Value = "";
-                        row.Cells[0] = cell;
+                        row.Cells.RemoveAt(0); row.Cells.Insert(0, cell);
                     }
 
                     // A null SELECT value means the inquiry is not the user's own. Its cell is
@@ -327,7 +327,7 @@ namespace ClientIO
                         row.Cells[dgw.ColumnCount - 1].Value = null;
                         DataGridViewTextBoxCell cell = new DataGridViewTextBoxCell();
                         cell.Value = "";
-                        row.Cells[dgw.ColumnCount - 1] = cell;
+                        row.Cells.RemoveAt(dgw.ColumnCount - 1); row.Cells.Insert(dgw.ColumnCount - 1, cell);
                         row.Cells[dgw.ColumnCount - 1].ReadOnly = true;
 
                         // Cell 8 becomes read-only only for rows that are not the user's own.
@@ -338,7 +338,7 @@ namespace ClientIO
                         row.Tag = "M";
                         DataGridViewCheckBoxCell cell = new DataGridViewCheckBoxCell();
                         cell.Value = false;
-                        row.Cells[11] = cell;
+                        row.Cells.RemoveAt(11); row.Cells.Insert(11, cell);
                         row.Cells[11].ReadOnly = false;
                         row.Cells[11].Style.Alignment = DataGridViewContentAlignment.MiddleCenter;
                     }
@@ -384,7 +384,7 @@ namespace ClientIO
                         };
                         // Column 10 is the CHAT column, and its cell is turned into a button only
                         // when at least one chat exists for this inquiry.
-                        row.Cells[10] = cell;
+                        row.Cells.RemoveAt(10); row.Cells.Insert(10, cell);
                         row.Cells[10].Value = "CHAT"; //tlačítko v tabulke
                         if (vyraznit == true || nemam_precitat == true)
                         {

@@ -398,7 +398,7 @@ namespace ClientIO
                     {
                         DataGridViewTextBoxCell NotRead = new DataGridViewTextBoxCell();
                         NotRead.Value = "";
-                        row.Cells[0] = NotRead;
+                        row.Cells.RemoveAt(0); row.Cells.Insert(0, NotRead);
                     }
 
                     // A null in the last column marks another user's offer: its checkbox is
@@ -411,7 +411,7 @@ namespace ClientIO
 
                         DataGridViewTextBoxCell Buttom0 = new DataGridViewTextBoxCell();
                         Buttom0.Value = "";
-                        row.Cells[dgw.ColumnCount - 1] = Buttom0;
+                        row.Cells.RemoveAt(dgw.ColumnCount - 1); row.Cells.Insert(dgw.ColumnCount - 1, Buttom0);
                         row.Cells[dgw.ColumnCount - 1].ReadOnly = true;
                         row.Cells[8].ReadOnly = true;
                     }
@@ -421,7 +421,7 @@ namespace ClientIO
                         row.Tag = "M";
                         DataGridViewCheckBoxCell Buttom0 = new DataGridViewCheckBoxCell();
                         Buttom0.Value = false;
-                        row.Cells[11] = Buttom0;
+                        row.Cells.RemoveAt(11); row.Cells.Insert(11, Buttom0);
                         row.Cells[11].ReadOnly = false;
                         row.Cells[11].Style.Alignment = DataGridViewContentAlignment.MiddleCenter;
                     }
@@ -467,7 +467,7 @@ namespace ClientIO
                         DataGridViewButtonCell MButtom = new DataGridViewButtonCell();
                         // This value is replaced by the "CHAT" text on the next lines.
                         MButtom.Value = xcModify;
-                        row.Cells[10] = MButtom;
+                        row.Cells.RemoveAt(10); row.Cells.Insert(10, MButtom);
                         row.Cells[10].Value = "CHAT";
 
 
