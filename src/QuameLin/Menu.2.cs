@@ -332,22 +332,22 @@ namespace QuameLin
 
         private void wineconc06_SelectionChangeCommitted_1(object sender, EventArgs e)
         {
-            // Selections 0 to 2 are the wine kinds and use the wine categories, origins, alcohol
-            // contents and the matching variety list. Any higher index switches to concentrate,
+            // Selections 0 to 3 (all, white, red, rosé) are the wine kinds and use the wine categories,
+            // origins, alcohol contents and the matching variety list. CONCENTRATE switches to concentrate,
             // where the same three combos are reused for product, packaging and origin, the
             // variety combo is hidden and the category combo is widened to take its space.
-            if (wineconc06.SelectedIndex < 3)
+            if (wineconc06.SelectedIndex < 4)
             {
                 combo06Category.Width = 158;
                 SetCombo(combo06Category, _CATEGORY);
                 SetCombo(combo06Origin, _ORIGINI);
                 SetCombo(combo06AlcoholContent, _ALCOHOL_CONTENT);
                 combo06Variety.Visible = true;
-                if (wineconc06.SelectedIndex == 0)
+                if (wineconc06.SelectedIndex <= 1)
                     SetCombo(combo06Variety, _VARIETYW);
-                if (wineconc06.SelectedIndex == 1)
-                    SetCombo(combo06Variety, _VARIETYR);
                 if (wineconc06.SelectedIndex == 2)
+                    SetCombo(combo06Variety, _VARIETYR);
+                if (wineconc06.SelectedIndex == 3)
                     SetCombo(combo06Variety, _VARIETYO);
             }
             else
@@ -435,7 +435,7 @@ namespace QuameLin
             }
 
             else
-                if (wineconc06.SelectedIndex < 3)
+                if (wineconc06.SelectedIndex < 4)
                     RequestsHidden(dataGridView6, 6);
                 else
                     RequestsCHidden(dataGridView6, 6);
@@ -859,9 +859,9 @@ namespace QuameLin
                                 (bool)row.Cells["PUBLIC"].Value);
                         break;
                     case 6:
-                        // Selections 0 to 2 are wine inquiries and the rest are concentrate
+                        // Selections 0 to 3 are wine inquiries and CONCENTRATE the concentrate
                         // inquiries, the same split as in butt06DEL_Click.
-                        if (wineconc06.SelectedIndex < 3)
+                        if (wineconc06.SelectedIndex < 4)
                         {
                             row = dataGridView6.SelectedRows[0];
                             if (row != null && row.Tag != null)

@@ -319,7 +319,7 @@ namespace QuameLin
                 if (ltread[i] != null)
                 {
                     ltread[i].Interrupt();
-                    ltread[i].Abort();
+                    ThreadStop.Abort(ltread[i]);
                 }
             }
 
@@ -328,26 +328,26 @@ namespace QuameLin
                 case 0:
                     // If the loader is still alive, this call only cancels it, clears the grid and
                     // returns without reloading. A second refresh is needed to load again.
-                    if (ltread[0] != null) { if (ltread[0].IsAlive) { ltread[0].Interrupt(); ltread[0].Abort(); dataGridView0.Rows.Clear(); dataGridView0.ScrollBars = ScrollBars.Both; return; } }
+                    if (ltread[0] != null) { if (ltread[0].IsAlive) { ltread[0].Interrupt(); ThreadStop.Abort(ltread[0]); dataGridView0.Rows.Clear(); dataGridView0.ScrollBars = ScrollBars.Both; return; } }
                     (new C_OffersW()).OffersWList(ref ltread[0], null, Program.objekty, dataGridView0, loffers0, combo00Action, combo00Category, combo00Variety, combo00Origin, combo00AlcoholContent, 1, 1);
                     dataGridView0.Columns[0].SortMode = DataGridViewColumnSortMode.Automatic;
                     ogrid = dataGridView0;
                     dataGridView012346_SelectionChanged(dataGridView0, null);
                     break;
                 case 1:
-                    if (ltread[1] != null) { if (ltread[1].IsAlive) { ltread[1].Interrupt(); ltread[1].Abort(); dataGridView1.Rows.Clear(); dataGridView1.ScrollBars = ScrollBars.Both; return; } }
+                    if (ltread[1] != null) { if (ltread[1].IsAlive) { ltread[1].Interrupt(); ThreadStop.Abort(ltread[1]); dataGridView1.Rows.Clear(); dataGridView1.ScrollBars = ScrollBars.Both; return; } }
                     (new C_OffersW()).OffersWList(ref ltread[1], null, Program.objekty, dataGridView1, loffers1, combo01Action, combo01Category, combo01Variety, combo01Origin, combo01AlcoholContent, 1, 2);
                     ogrid = dataGridView1;
                     dataGridView012346_SelectionChanged(dataGridView1, null);
                     break;
                 case 2:
-                    if (ltread[2] != null) { if (ltread[2].IsAlive) { ltread[2].Interrupt(); ltread[2].Abort(); dataGridView2.Rows.Clear(); dataGridView2.ScrollBars = ScrollBars.Both; return; } }
+                    if (ltread[2] != null) { if (ltread[2].IsAlive) { ltread[2].Interrupt(); ThreadStop.Abort(ltread[2]); dataGridView2.Rows.Clear(); dataGridView2.ScrollBars = ScrollBars.Both; return; } }
                     (new C_OffersW()).OffersWList(ref ltread[2], null, Program.objekty, dataGridView2, loffers2, combo02Action, combo02Category, combo02Variety, combo02Origin, combo02AlcoholContent, 1, 3);
                     ogrid = dataGridView2;
                     dataGridView012346_SelectionChanged(dataGridView2, null);
                     break;
                 case 3:
-                    if (ltread[3] != null) { if (ltread[3].IsAlive) { ltread[3].Interrupt(); ltread[3].Abort(); dataGridView3.Rows.Clear(); dataGridView3.ScrollBars = ScrollBars.Both; return; } }
+                    if (ltread[3] != null) { if (ltread[3].IsAlive) { ltread[3].Interrupt(); ThreadStop.Abort(ltread[3]); dataGridView3.Rows.Clear(); dataGridView3.ScrollBars = ScrollBars.Both; return; } }
                     (new C_OffersC()).C_OffersCList(ref ltread[3], null, Program.objekty, dataGridView3, loffersc3, combo03Action, combo03Product_Concentrate, combo03Origin, combo03Packaging, 1, 4);
                     Util_Tables.LoadLayoutDatagrid(this.dataGridView3);
                     ogrid = dataGridView3;
@@ -355,13 +355,13 @@ namespace QuameLin
                     break;
                 case 4:
 
-                    if (ltread[4] != null) { if (ltread[4].IsAlive) { ltread[4].Interrupt(); ltread[4].Abort(); dataGridView4.Rows.Clear(); dataGridView4.ScrollBars = ScrollBars.Both; return; } }
+                    if (ltread[4] != null) { if (ltread[4].IsAlive) { ltread[4].Interrupt(); ThreadStop.Abort(ltread[4]); dataGridView4.Rows.Clear(); dataGridView4.ScrollBars = ScrollBars.Both; return; } }
                     (new C_OffersW()).OffersWSearch(ref ltread[4], Program.objekty, (DataGridView)dataGridView4, loffers4, combo04Origin, combo04AlcoholContent, 1, checkedListBox04cVarietyW, checkedListBox04cVarietyR, checkedListBox04cVarietyO, checkBasicForSparkling);
                     Util_Tables.LoadLayoutDatagrid(this.dataGridView4);
                     ogrid = dataGridView4;
                     break;
                 case 5:
-                    if (ltread[5] != null) { if (ltread[5].IsAlive) { ltread[5].Interrupt(); ltread[5].Abort(); dataGridView5.Rows.Clear(); dataGridView5.ScrollBars = ScrollBars.Both; return; } }
+                    if (ltread[5] != null) { if (ltread[5].IsAlive) { ltread[5].Interrupt(); ThreadStop.Abort(ltread[5]); dataGridView5.Rows.Clear(); dataGridView5.ScrollBars = ScrollBars.Both; return; } }
                     (new C_Favorites()).FavoritesList(ref ltread[5], Program.objekty, dataGridView5, lfavorites5);
                     Util_Tables.LoadLayoutDatagrid(this.dataGridView5);
                     ogrid = dataGridView5;
@@ -375,7 +375,7 @@ namespace QuameLin
                     {
                         if (ltread[6] != null)
                         {
-                            if (ltread[6].IsAlive) { ltread[6].Interrupt(); ltread[6].Abort(); dataGridView6.Rows.Clear(); dataGridView6.ScrollBars = ScrollBars.Both; return; }
+                            if (ltread[6].IsAlive) { ltread[6].Interrupt(); ThreadStop.Abort(ltread[6]); dataGridView6.Rows.Clear(); dataGridView6.ScrollBars = ScrollBars.Both; return; }
                         }
                         (new C_InquiryesW()).RequestsWList(ref ltread[6], null, Program.objekty, dataGridView6, lrequests6, combo06Action, combo06Category, combo06Variety, combo06Origin, combo06AlcoholContent, 1, wineconc06.SelectedIndex);
                     }
@@ -383,7 +383,7 @@ namespace QuameLin
                     {
                         if (ltread[7] != null)
                         {
-                            if (ltread[7].IsAlive) { ltread[7].Interrupt(); ltread[7].Abort(); dataGridView6.Rows.Clear(); dataGridView6.ScrollBars = ScrollBars.Both; return; }
+                            if (ltread[7].IsAlive) { ltread[7].Interrupt(); ThreadStop.Abort(ltread[7]); dataGridView6.Rows.Clear(); dataGridView6.ScrollBars = ScrollBars.Both; return; }
                         }
                         (new C_InquiryesC()).RequestsCList(ref ltread[7], null, Program.objekty, dataGridView6, lrequestsC63, combo06Action, combo06Category, combo06AlcoholContent, combo06Origin, 1, wineconc06.SelectedIndex + 1);
                     }
@@ -619,7 +619,7 @@ namespace QuameLin
         {
             // This aborts the thread in slot 0 but loads the red grid (dataGridView1, type 2) into
             // that same slot, so it shares the slot with the white wine tab.
-            if (ltread[0] != null) { ltread[0].Interrupt(); ltread[0].Abort(); }
+            if (ltread[0] != null) { ltread[0].Interrupt(); ThreadStop.Abort(ltread[0]); }
             (new C_OffersW()).OffersWList(ref ltread[0], null, Program.objekty, dataGridView1, loffers1, combo01Action, combo01Category, combo01Variety, combo01Origin, combo01AlcoholContent, 1, 2);
         }
 

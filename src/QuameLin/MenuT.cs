@@ -244,7 +244,7 @@ namespace QuameLin
                     // it, clears the rows and leaves; no new load starts. A second call during
                     // loading therefore acts as a cancel, and a later call is needed to fill the
                     // grid again.
-                    if (ltread[0] != null) { if (ltread[0].IsAlive) { ltread[0].Interrupt(); ltread[0].Abort(); dataGridViewOffer.Rows.Clear(); dataGridViewOffer.ScrollBars = ScrollBars.Both; break; }}                                        
+                    if (ltread[0] != null) { if (ltread[0].IsAlive) { ltread[0].Interrupt(); ThreadStop.Abort(ltread[0]); dataGridViewOffer.Rows.Clear(); dataGridViewOffer.ScrollBars = ScrollBars.Both; break; }}                                        
                     // The column layout is saved before the loader rebuilds the grid and restored
                     // afterwards, so user column widths survive each reload.
                     Util_Tables.SaveLayoutDatagrid(dataGridViewOffer);
@@ -257,7 +257,7 @@ namespace QuameLin
                     ogrid = dataGridViewOffer;
                     break;
                 case 1:
-                    if (ltread[1] != null) { if (ltread[1].IsAlive) { ltread[1].Interrupt(); ltread[1].Abort(); dataGridViewInquiry.Rows.Clear(); dataGridViewInquiry.ScrollBars = ScrollBars.Both; break; } }                    
+                    if (ltread[1] != null) { if (ltread[1].IsAlive) { ltread[1].Interrupt(); ThreadStop.Abort(ltread[1]); dataGridViewInquiry.Rows.Clear(); dataGridViewInquiry.ScrollBars = ScrollBars.Both; break; } }                    
                     Util_Tables.SaveLayoutDatagrid(dataGridViewInquiry);
                     C_InquiryesT ci = new C_InquiryesT();
                     ci.C_InquiryesTransportCList(ref ltread[1], Program.objekty, dataGridViewInquiry, lTransportInquiry, comboIAction, comboI_KOT, comboI_ContryS, comboI_RegionS, comboI_CityS, comboI_ZipS,  comboI_ContryD, comboI_RegionD, comboI_CityD, comboI_ZipD, 1, 1);

@@ -106,8 +106,8 @@ namespace QuameLin
             Util_Tables.SaveLayoutDatagrids(tabcontrol1);
             if (MenuTransport != null) MenuTransport.MenuTDeactivate();
             foreach (Thread t in ltread)
-                if (t != null && t.IsAlive) t.Abort();
-            if (treadRerfreshRunBager != null && treadRerfreshRunBager.IsAlive) treadRerfreshRunBager.Abort();
+                if (t != null && t.IsAlive) { t.Interrupt(); ThreadStop.Abort(t); }
+            if (treadRerfreshRunBager != null && treadRerfreshRunBager.IsAlive) { treadRerfreshRunBager.Interrupt(); ThreadStop.Abort(treadRerfreshRunBager); }
         }
         #endregion start and close
 
@@ -531,6 +531,7 @@ namespace QuameLin
         private void buttOptionszrus_Click(object sender, EventArgs e)
         {
             new Util_Tables().DropTables();
+            new Util_Tables().CreateSytemTables();
             new Util_Tables().SetUtcnull();
         }
 

@@ -137,6 +137,8 @@ namespace QuameLin
             if (Global.IsSafety)
             {
                 util.DropTables();
+                // Logged out, the data tables lie in the base database beside _SESSION.
+                util.CreateSytemTables();
                 util.SetUtcnull();
                 Global.IsSafety = false;
             }

@@ -120,9 +120,10 @@ namespace QuameLin.Tests
         public void A_user_without_consent_is_asked_after_login_and_the_consent_is_saved()
         {
             ex.LogOut();
+            Menu m = ex.Menu;
             Assert.Null(new Login().LogIn("ben@example.com", "ben123"));
             using (new MessageBoxes("privacy policy", "Ok"))
-                ex.Menu.AfterLogin();
+                m.AfterLogin();
             Assert.True(SessionID.user.privacy_policy);
 
             ex.LogInAs("ben@example.com", "ben123");

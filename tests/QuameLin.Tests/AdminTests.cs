@@ -99,6 +99,36 @@ namespace QuameLin.Tests
         }
 
         [Fact]
+        public void The_administrator_lists_all_wine_offers_into_a_grid()
+        {
+            ex.LogInAs("ben@example.com", "ben123");
+            int hidden = OfferListTests.CreateWine(2, false);
+            LogInAsAdmin();
+            Menu m = ex.Menu;
+
+            // The administrator's wine-offer grid, with the columns that OffersList fills and names.
+            var grid = new DataGridView { AllowUserToAddRows = false };
+            foreach (string c in new[] { "S02", "STAT02", "ID02", "V02", "USER02", "VARIETY02", "QUANTITY02", "ORIGIN02", "CURRENCY02", "PRICE02", "RO02" })
+                grid.Columns.Add(c, c);
+            foreach (string c in new[] { "ACTIVE2", "PUBLIC02", "SELECT2" })
+                grid.Columns.Add(new DataGridViewCheckBoxColumn { Name = c });
+            grid.Columns.Add(new DataGridViewButtonColumn { Name = "CHAT02" });
+            var form = new Form();
+            form.Controls.Add(grid);
+            form.Show();
+
+            Thread t = null;
+            new A_OffersW().OffersList(ref t, Program.objekty, Field<ComboBox>(m, "combo00Action"), grid, new List<QuameLin.GRequests>(), new CheckBox(), new CheckBox(), new CheckBox(), Field<ComboBox>(m, "combo00Category"), Field<ComboBox>(m, "combo00Origin"), Field<ComboBox>(m, "combo00AlcoholContent"));
+            Wait(t);
+
+            bool found = false;
+            foreach (DataGridViewRow row in grid.Rows)
+                found |= (string)row.Cells["ID02"].Value == hidden.ToString();
+            form.Close();
+            Assert.True(found, "the administrator sees another user's private offer");
+        }
+
+        [Fact]
         public void RunA_fills_the_administrators_local_tables()
         {
             LogInAsAdmin();

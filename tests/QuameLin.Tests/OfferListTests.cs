@@ -71,5 +71,22 @@ namespace QuameLin.Tests
             Assert.Equal("M", Row(g, own).Tag);
             Assert.Equal("", Row(g, benPublic).Tag);
         }
+
+        [Fact]
+        public void Switching_tabs_while_a_list_still_loads_stops_the_load_and_keeps_the_program()
+        {
+            ex.LogInAs("anna@example.com", "anna123");
+            for (int i = 0; i < 30; i++) CreateWine(1, true);
+            new RunBager().run();
+            Menu m = ex.Menu;
+            for (int i = 0; i < 20; i++)
+            {
+                m.Rerfresh_dataGridView(0);
+                Application.DoEvents();
+                m.Rerfresh_dataGridView(1);
+                Application.DoEvents();
+            }
+            Assert.True(Show(m, 0, "dataGridView0").RowCount >= 30);
+        }
     }
 }

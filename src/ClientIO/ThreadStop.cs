@@ -1,0 +1,20 @@
+using System;
+using System.Threading;
+
+namespace ClientIO
+{
+    /// <summary>
+    /// Stops a list's fill thread after Interrupt. Mono's runtime fails an assertion and ends the
+    /// process when it aborts a thread that waits in Control.Invoke, as the fill threads do; there
+    /// the interrupt alone ends the thread at its next wait.
+    /// </summary>
+    public static class ThreadStop
+    {
+        private static readonly bool mono = Type.GetType("Mono.Runtime") != null;
+
+        public static void Abort(Thread t)
+        {
+            if (!mono) t.Abort();
+        }
+    }
+}
