@@ -115,20 +115,20 @@ namespace QuameLin.Tests
 
     /// <summary>
     /// Answers the program's message boxes while a call runs (they would wait for a click): a
-    /// WinForms timer, which ticks inside a message box's modal loop, closes each one and keeps its text.
+    /// WinForms timer, which ticks inside a modal loop, answers each one and keeps its text. A
+    /// dialog whose caption starts with <c>dialog</c> is answered by pressing its button <c>button</c>.
     /// </summary>
     public sealed class MessageBoxes : IDisposable
     {
         public readonly System.Collections.Generic.List<string> Texts = new System.Collections.Generic.List<string>();
         private readonly Timer timer = new Timer { Interval = 50 };
 
-        /// <param name="dialog">the caption of another dialog to answer by pressing its button <paramref name="button"/></param>
-        public MessageBoxes(string dialog = null, string button = null)
+        public MessageBoxes(string dialog = null, string button = null, DialogResult answer = DialogResult.Cancel)
         {
             timer.Tick += (s, e) =>
             {
                 foreach (Form f in Application.OpenForms)
-                    if (dialog != null && f.Text == dialog && f.Visible)
+                    if (dialog != null && f.Text.StartsWith(dialog) && f.Visible)
                     {
                         foreach (Control c in f.Controls)
                             if (c is Button && c.Text == button) { Texts.Add(f.Text); ((Button)c).PerformClick(); return; }
@@ -137,7 +137,7 @@ namespace QuameLin.Tests
                     {
                         var text = f.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
                         Texts.Add(f.Text + ": " + (text == null ? "" : text.GetValue(f)));
-                        f.Close();
+                        f.DialogResult = answer;
                         return;
                     }
             };
