@@ -42,12 +42,19 @@ namespace QuameLin.Tests
         {
             m.Rerfresh_dataGridView(7);
             MenuT t = Field<MenuT>(m, "MenuTransport");
+            Pump(t);
             t.Rerfresh_dataGridView(0);
+            Pump(t);
+            return Field<DataGridView>(t, "dataGridViewOffer");
+        }
+
+        /// <summary>Runs the message loop until MenuT's fill threads have finished.</summary>
+        private static void Pump(MenuT t)
+        {
             Thread[] threads = Field<Thread[]>(t, "ltread");
             DateTime until = DateTime.Now.AddSeconds(20);
             do { Application.DoEvents(); Thread.Sleep(20); }
             while (DateTime.Now < until && Array.Exists(threads, x => x != null && x.IsAlive));
-            return Field<DataGridView>(t, "dataGridViewOffer");
         }
 
         [Fact]
