@@ -354,8 +354,7 @@ namespace ClientIO
                 case "FavoriteCreate":
                     strJson = JsonConvert.SerializeObject(((QuameLin.FavoriteCreate)lobject).favorite);
                     w_id = ((QuameLin.FavoriteCreate)lobject).favorite.id_offer_wine;
-                    // This sets favorite_state to 0, the same value the delete case sets.
-                    new Util_Tables().SQLExeTable("update Offerw set favorite_state = 0 WHERE id= @param", w_id);
+                    new Util_Tables().SQLExeTable("update Offerw set favorite_state = 1 WHERE id= @param", w_id);
                     break;
 
                 default:
