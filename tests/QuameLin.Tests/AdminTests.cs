@@ -129,6 +129,50 @@ namespace QuameLin.Tests
         }
 
         [Fact]
+        public void The_administrator_lists_all_transport_inquiries_into_a_grid()
+        {
+            ex.LogInAs("ben@example.com", "ben123");
+            var form = new InquiryT_Detai { mnu = ex.Menu, tab = 7, can_update = true };
+            form.SetInquiryT(new InquiryT { id = -1, requested_loading = DateTime.Today.AddDays(10) });
+            form.Show();
+            form.comboKOT.SelectedIndex = 1;
+            form.comboCountryS.SelectedIndex = 1;
+            form.comboCountryD.SelectedIndex = 2;
+            form.comboCurrency.SelectedIndex = 1;
+            form.comboUnit.SelectedIndex = 1;
+            Assert.Null(form.Save());
+            form.Close();
+            int inquiry = form.inquiry.id;
+
+            LogInAsAdmin();
+            Menu m = ex.Menu;
+            Field<TabControl>(m, "tabcontrol1").SelectedIndex = 7;
+            MenuT t = Field<MenuT>(m, "MenuTransport");
+            Field<TabControl>(t, "tabTransport").SelectedIndex = 1;
+            OfferListTests.Pump(m);
+            // The administrator's transport-inquiry grid, with the columns that the list fills and names.
+            var grid = new DataGridView { AllowUserToAddRows = false };
+            foreach (string c in new[] { "S", "TI", "IDI", "CREATED", "USER", "TYPE", "FROM", "TO", "CURRENCY", "PRICE", "UNIT" })
+                grid.Columns.Add(c, c);
+            grid.Columns.Add(new DataGridViewButtonColumn { Name = "ChatI" });
+            var host = new Form();
+            host.Controls.Add(grid);
+            host.Show();
+
+            Thread thread = null;
+            new A_InquiryesT().A_InquiryesTransportCList(ref thread, Program.objekty, grid, new List<QuameLin.GTransportOffer>(), Field<ComboBox>(t, "comboIAction"),
+                Field<ComboBox>(t, "comboI_KOT"), Field<ComboBox>(t, "comboI_ContryS"), Field<ComboBox>(t, "comboI_RegionS"), Field<ComboBox>(t, "comboI_CityS"), Field<ComboBox>(t, "comboI_ZipS"),
+                Field<ComboBox>(t, "comboI_ContryD"), Field<ComboBox>(t, "comboI_RegionD"), Field<ComboBox>(t, "comboI_CityD"), Field<ComboBox>(t, "comboI_ZipD"), 1, 1);
+            Wait(thread);
+
+            bool found = false;
+            foreach (DataGridViewRow row in grid.Rows)
+                found |= (string)row.Cells["IDI"].Value == inquiry.ToString();
+            host.Close();
+            Assert.True(found, "the administrator sees the forwarder's transport inquiry");
+        }
+
+        [Fact]
         public void RunA_fills_the_administrators_local_tables()
         {
             LogInAsAdmin();
