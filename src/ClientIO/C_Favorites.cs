@@ -312,13 +312,13 @@ namespace ClientIO
                         drow.Tag = "M";
                         DataGridViewCheckBoxCell chbCell = new DataGridViewCheckBoxCell();
                         chbCell.Value = false;
-                        drow.Cells[dgw.ColumnCount - 1] = chbCell;
+                        drow.Cells.RemoveAt(dgw.ColumnCount - 1); drow.Cells.Insert(dgw.ColumnCount - 1, chbCell);
                         drow.Cells[dgw.ColumnCount - 1].ReadOnly = false;
                         drow.Cells[dgw.ColumnCount - 1].Style.Alignment = DataGridViewContentAlignment.MiddleCenter;
 
                         DataGridViewCheckBoxCell chbCell1 = new DataGridViewCheckBoxCell();
                         chbCell1.Value = drow.Cells[dgw.ColumnCount -3].Value;
-                        drow.Cells[dgw.ColumnCount - 3] = chbCell1;
+                        drow.Cells.RemoveAt(dgw.ColumnCount - 3); drow.Cells.Insert(dgw.ColumnCount - 3, chbCell1);
                         drow.Cells[dgw.ColumnCount - 3].ReadOnly = true;
                         drow.Cells[dgw.ColumnCount - 3].Style.Alignment = DataGridViewContentAlignment.MiddleCenter;
 
@@ -331,13 +331,13 @@ namespace ClientIO
                         DataGridViewTextBoxCell chbCell = new DataGridViewTextBoxCell();
                         chbCell.Value = "";
                         drow.Cells[2].ReadOnly = true;
-                        drow.Cells[2] = chbCell;
+                        drow.Cells.RemoveAt(2); drow.Cells.Insert(2, chbCell);
                     }
                     else
                     {
                         DataGridViewCheckBoxCell chbCell = new DataGridViewCheckBoxCell();
                         chbCell.Value = drow.Cells[2].Value;
-                        drow.Cells[2] = chbCell;
+                        drow.Cells.RemoveAt(2); drow.Cells.Insert(2, chbCell);
                         drow.Cells[2].ReadOnly = true;
                         drow.Cells[2].Style.Alignment = DataGridViewContentAlignment.MiddleCenter;
 
@@ -355,7 +355,7 @@ namespace ClientIO
                     {
                         DataGridViewTextBoxCell chbCell = new DataGridViewTextBoxCell();
                         chbCell.Value = "";
-                        drow.Cells[0] = chbCell;
+                        drow.Cells.RemoveAt(0); drow.Cells.Insert(0, chbCell);
 
                     }
                     drow.Cells[0].ReadOnly = true;
@@ -393,7 +393,7 @@ namespace ClientIO
                         button.Visible = true;
                         DataGridViewButtonCell chatbutton = new DataGridViewButtonCell();
                         chatbutton.Value = button;
-                        drow.Cells[dgw.ColumnCount - 2] = chatbutton;
+                        drow.Cells.RemoveAt(dgw.ColumnCount - 2); drow.Cells.Insert(dgw.ColumnCount - 2, chatbutton);
                         drow.Cells[dgw.ColumnCount - 2].Value = "CHAT";
 
                         if (DQ || badchat==true)

@@ -428,7 +428,7 @@ namespace ClientIO
                     {
                         DataGridViewTextBoxCell textBoxCell = new DataGridViewTextBoxCell();
                         textBoxCell.Value = (object)"";
-                        dataGridViewRow.Cells[0] = (DataGridViewCell)textBoxCell;
+                        dataGridViewRow.Cells.RemoveAt(0); dataGridViewRow.Cells.Insert(0, (DataGridViewCell)textBoxCell);
                     }
                     // Cell 2 is MWNS. A null value gets a blank cell, otherwise a read-only
                     // checkbox.
@@ -437,13 +437,13 @@ namespace ClientIO
                         DataGridViewTextBoxCell textBoxCell = new DataGridViewTextBoxCell();
                         textBoxCell.Value = (object)"";
                         dataGridViewRow.Cells[2].ReadOnly = true;
-                        dataGridViewRow.Cells[2] = (DataGridViewCell)textBoxCell;
+                        dataGridViewRow.Cells.RemoveAt(2); dataGridViewRow.Cells.Insert(2, (DataGridViewCell)textBoxCell);
                     }
                     else
                     {
                         DataGridViewCheckBoxCell checkBoxCell = new DataGridViewCheckBoxCell();
                         checkBoxCell.Value = dataGridViewRow.Cells[2].Value;
-                        dataGridViewRow.Cells[2] = (DataGridViewCell)checkBoxCell;
+                        dataGridViewRow.Cells.RemoveAt(2); dataGridViewRow.Cells.Insert(2, (DataGridViewCell)checkBoxCell);
                         dataGridViewRow.Cells[2].ReadOnly = true;
                         dataGridViewRow.Cells[2].Style.Alignment = DataGridViewContentAlignment.MiddleCenter;
                     }
@@ -457,7 +457,7 @@ namespace ClientIO
                         dataGridViewRow.Tag = (object)"";
                         DataGridViewTextBoxCell textBoxCell = new DataGridViewTextBoxCell();
                         textBoxCell.Value = (object)"";
-                        dataGridViewRow.Cells[dgw.ColumnCount - 1] = (DataGridViewCell)textBoxCell;
+                        dataGridViewRow.Cells.RemoveAt(dgw.ColumnCount - 1); dataGridViewRow.Cells.Insert(dgw.ColumnCount - 1, (DataGridViewCell)textBoxCell);
                         dataGridViewRow.Cells[dgw.ColumnCount - 1].ReadOnly = true;
                         dataGridViewRow.Cells[dgw.ColumnCount - 4].ReadOnly = true;
                     }
@@ -467,17 +467,17 @@ namespace ClientIO
                         dataGridViewRow.Tag = (object)"M";
                         DataGridViewCheckBoxCell checkBoxCell1 = new DataGridViewCheckBoxCell();
                         checkBoxCell1.Value = (object)false;
-                        dataGridViewRow.Cells[dgw.ColumnCount - 1] = (DataGridViewCell)checkBoxCell1;
+                        dataGridViewRow.Cells.RemoveAt(dgw.ColumnCount - 1); dataGridViewRow.Cells.Insert(dgw.ColumnCount - 1, (DataGridViewCell)checkBoxCell1);
                         dataGridViewRow.Cells[dgw.ColumnCount - 1].ReadOnly = false;
                         dataGridViewRow.Cells[dgw.ColumnCount - 1].Style.Alignment = DataGridViewContentAlignment.MiddleCenter;
                         DataGridViewCheckBoxCell checkBoxCell2 = new DataGridViewCheckBoxCell();
                         checkBoxCell2.Value = dataGridViewRow.Cells[dgw.ColumnCount - 3].Value;
-                        dataGridViewRow.Cells[dgw.ColumnCount - 3] = (DataGridViewCell)checkBoxCell2;
+                        dataGridViewRow.Cells.RemoveAt(dgw.ColumnCount - 3); dataGridViewRow.Cells.Insert(dgw.ColumnCount - 3, (DataGridViewCell)checkBoxCell2);
                         dataGridViewRow.Cells[dgw.ColumnCount - 3].ReadOnly = true;
                         dataGridViewRow.Cells[dgw.ColumnCount - 3].Style.Alignment = DataGridViewContentAlignment.MiddleCenter;
                         DataGridViewCheckBoxCell checkBoxCell3 = new DataGridViewCheckBoxCell();
                         checkBoxCell3.Value = (object)(str != "");
-                        dataGridViewRow.Cells[dgw.ColumnCount - 4] = (DataGridViewCell)checkBoxCell3;
+                        dataGridViewRow.Cells.RemoveAt(dgw.ColumnCount - 4); dataGridViewRow.Cells.Insert(dgw.ColumnCount - 4, (DataGridViewCell)checkBoxCell3);
                         dataGridViewRow.Cells[dgw.ColumnCount - 4].ReadOnly = true;
                         dataGridViewRow.Cells[dgw.ColumnCount - 4].Style.Alignment = DataGridViewContentAlignment.MiddleCenter;
                     }
@@ -510,7 +510,7 @@ namespace ClientIO
                         buttonColumn.Visible = true;
                         DataGridViewButtonCell buttonCell = new DataGridViewButtonCell();
                         buttonCell.Value = (object)buttonColumn;
-                        dataGridViewRow.Cells[dgw.ColumnCount - 2] = (DataGridViewCell)buttonCell;
+                        dataGridViewRow.Cells.RemoveAt(dgw.ColumnCount - 2); dataGridViewRow.Cells.Insert(dgw.ColumnCount - 2, (DataGridViewCell)buttonCell);
                         dataGridViewRow.Cells[dgw.ColumnCount - 2].Value = (object)"CHAT";
                         bool? nullable;
                         bool flag;

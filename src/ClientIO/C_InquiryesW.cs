@@ -399,7 +399,7 @@ namespace ClientIO
           {
             DataGridViewTextBoxCell cellOperStar = new DataGridViewTextBoxCell();
             cellOperStar.Value = "";
-            _obj.Cells[0] = cellOperStar;
+            _obj.Cells.RemoveAt(0); _obj.Cells.Insert(0, cellOperStar);
           }
 
           DataGridViewTextBoxCell cellpublic = null;
@@ -411,13 +411,13 @@ namespace ClientIO
             DataGridViewTextBoxCell cellOperStar2 = new DataGridViewTextBoxCell();
             cellOperStar2.Value = cellpublic.Value;
             _obj.Cells[2].ReadOnly = true;
-            _obj.Cells[2] = cellOperStar2;
+            _obj.Cells.RemoveAt(2); _obj.Cells.Insert(2, cellOperStar2);
           }
           else
           {
               DataGridViewCheckBoxCell myBirdsEye10 = new DataGridViewCheckBoxCell();
               myBirdsEye10.Value = _obj.Cells[2].Value;
-              _obj.Cells[2] = myBirdsEye10;
+              _obj.Cells.RemoveAt(2); _obj.Cells.Insert(2, myBirdsEye10);
               _obj.Cells[2].ReadOnly = true;
               _obj.Cells[2].Style.Alignment = DataGridViewContentAlignment.MiddleCenter;
            }
@@ -432,7 +432,7 @@ namespace ClientIO
             _obj.Tag = "";
             DataGridViewTextBoxCell cellst111 = new DataGridViewTextBoxCell();
             cellst111.Value = "";
-            _obj.Cells[dgw.ColumnCount - 1] = cellst111;
+            _obj.Cells.RemoveAt(dgw.ColumnCount - 1); _obj.Cells.Insert(dgw.ColumnCount - 1, cellst111);
             _obj.Cells[dgw.ColumnCount - 1].ReadOnly = true;
             _obj.Cells[dgw.ColumnCount - 3].ReadOnly = true;
           }
@@ -441,19 +441,19 @@ namespace ClientIO
             _obj.Tag = "M";
             DataGridViewCheckBoxCell chbox = new DataGridViewCheckBoxCell();
             chbox.Value = false;
-            _obj.Cells[dgw.ColumnCount - 1] = chbox;
+            _obj.Cells.RemoveAt(dgw.ColumnCount - 1); _obj.Cells.Insert(dgw.ColumnCount - 1, chbox);
             _obj.Cells[dgw.ColumnCount - 1].ReadOnly = false;
             _obj.Cells[dgw.ColumnCount - 1].Style.Alignment = DataGridViewContentAlignment.MiddleCenter;
 
             DataGridViewCheckBoxCell chbox1 = new DataGridViewCheckBoxCell();
             chbox1.Value = _obj.Cells[dgw.ColumnCount - 3].Value;
-            _obj.Cells[dgw.ColumnCount - 3] = chbox1;
+            _obj.Cells.RemoveAt(dgw.ColumnCount - 3); _obj.Cells.Insert(dgw.ColumnCount - 3, chbox1);
             _obj.Cells[dgw.ColumnCount - 3].ReadOnly = true;
             _obj.Cells[dgw.ColumnCount - 3].Style.Alignment = DataGridViewContentAlignment.MiddleCenter;
 
             DataGridViewCheckBoxCell chbox2 = new DataGridViewCheckBoxCell();
             chbox2.Value = qp != "";
-            _obj.Cells[dgw.ColumnCount - 4] = chbox2;
+            _obj.Cells.RemoveAt(dgw.ColumnCount - 4); _obj.Cells.Insert(dgw.ColumnCount - 4, chbox2);
             _obj.Cells[dgw.ColumnCount - 4].ReadOnly = true;
             _obj.Cells[dgw.ColumnCount - 4].Style.Alignment = DataGridViewContentAlignment.MiddleCenter;
           }
@@ -488,7 +488,7 @@ namespace ClientIO
             buttonCell.Visible = true;
             DataGridViewButtonCell buttonCell1 = new DataGridViewButtonCell();
             buttonCell1.Value = buttonCell;
-            _obj.Cells[dgw.ColumnCount - 2] = buttonCell1;
+            _obj.Cells.RemoveAt(dgw.ColumnCount - 2); _obj.Cells.Insert(dgw.ColumnCount - 2, buttonCell1);
             _obj.Cells[dgw.ColumnCount - 2].Value = "CHAT";
             if ((existchat == true || wasreadexpiration == true))
             {

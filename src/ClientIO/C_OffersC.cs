@@ -399,7 +399,7 @@ namespace ClientIO
                     {
                         DataGridViewTextBoxCell xcell = new DataGridViewTextBoxCell();
                         xcell.Value = "";
-                        row.Cells[0] = xcell;
+                        row.Cells.RemoveAt(0); row.Cells.Insert(0, xcell);
                     }
 
                     //SELECT (Choise)
@@ -408,13 +408,13 @@ namespace ClientIO
                         DataGridViewTextBoxCell xcell = new DataGridViewTextBoxCell();
                         xcell.Value = "";
                         row.Cells[2].ReadOnly = true;
-                        row.Cells[2] = xcell;
+                        row.Cells.RemoveAt(2); row.Cells.Insert(2, xcell);
                     }
                     else
                     {
                         DataGridViewCheckBoxCell xcell = new DataGridViewCheckBoxCell();
                         xcell.Value = row.Cells[2].Value;
-                        row.Cells[2] = xcell;
+                        row.Cells.RemoveAt(2); row.Cells.Insert(2, xcell);
                         row.Cells[2].ReadOnly = true;
                         row.Cells[2].Style.Alignment = DataGridViewContentAlignment.MiddleCenter;
                     }
@@ -426,7 +426,7 @@ namespace ClientIO
                         row.Cells[dgw.ColumnCount - 1].Value = null;
                         DataGridViewTextBoxCell xcell = new DataGridViewTextBoxCell();
                         xcell.Value = "";
-                        row.Cells[dgw.ColumnCount - 1] = xcell;
+                        row.Cells.RemoveAt(dgw.ColumnCount - 1); row.Cells.Insert(dgw.ColumnCount - 1, xcell);
                         row.Cells[dgw.ColumnCount - 1].ReadOnly = true;
 
                         row.Cells[dgw.ColumnCount - 3].ReadOnly = true;
@@ -436,7 +436,7 @@ namespace ClientIO
                         row.Tag = "M";
                         DataGridViewCheckBoxCell xcell = new DataGridViewCheckBoxCell();
                         xcell.Value = false;
-                        row.Cells[dgw.ColumnCount - 1] = xcell;
+                        row.Cells.RemoveAt(dgw.ColumnCount - 1); row.Cells.Insert(dgw.ColumnCount - 1, xcell);
                         row.Cells[dgw.ColumnCount - 1].ReadOnly = false;
                         row.Cells[dgw.ColumnCount - 1].Style.Alignment = DataGridViewContentAlignment.MiddleCenter;
 
@@ -444,7 +444,7 @@ namespace ClientIO
                         // The third column from the end keeps its value but is shown as a
                         // read-only checkbox.
                         xcell.Value = row.Cells[dgw.ColumnCount - 3].Value;
-                        row.Cells[dgw.ColumnCount - 3] = xcell;
+                        row.Cells.RemoveAt(dgw.ColumnCount - 3); row.Cells.Insert(dgw.ColumnCount - 3, xcell);
                         row.Cells[dgw.ColumnCount - 3].ReadOnly = true;
                         row.Cells[dgw.ColumnCount - 3].Style.Alignment = DataGridViewContentAlignment.MiddleCenter;
                     }
@@ -483,7 +483,7 @@ namespace ClientIO
 
                         // The cell is swapped for a button cell labelled "CHAT". Tag "BUTTON"
                         // marks it for later lookup.
-                        row.Cells[dgw.ColumnCount - 2] = new DataGridViewButtonCell { Value = xbutton };
+                        row.Cells.RemoveAt(dgw.ColumnCount - 2); row.Cells.Insert(dgw.ColumnCount - 2, new DataGridViewButtonCell { Value = xbutton });
                         row.Cells[dgw.ColumnCount - 2].Value = "CHAT";
                         if (xbold == true || xcancel == true)
                         {

@@ -430,7 +430,7 @@ namespace ClientIO
                     {
                         DataGridViewTextBoxCell textBoxCell0 = new DataGridViewTextBoxCell();
                         textBoxCell0.Value = "";
-                        row.Cells[0] = textBoxCell0;
+                        row.Cells.RemoveAt(0); row.Cells.Insert(0, textBoxCell0);
 
                     }
                     // Cell 2 is MWNS. Null shows blank text; any other value shows a read-only
@@ -440,13 +440,13 @@ namespace ClientIO
                         DataGridViewTextBoxCell textBoxCell0 = new DataGridViewTextBoxCell();
                         textBoxCell0.Value = "";
                         row.Cells[2].ReadOnly = true;
-                        row.Cells[2] = textBoxCell0;
+                        row.Cells.RemoveAt(2); row.Cells.Insert(2, textBoxCell0);
                     }
                     else
                     {
                         DataGridViewCheckBoxCell checkboxcell = new DataGridViewCheckBoxCell();
                         checkboxcell.Value = row.Cells[2].Value;
-                        row.Cells[2] = checkboxcell;
+                        row.Cells.RemoveAt(2); row.Cells.Insert(2, checkboxcell);
                         row.Cells[2].ReadOnly = true;
                         row.Cells[2].Style.Alignment = DataGridViewContentAlignment.MiddleCenter;
                     }
@@ -459,14 +459,14 @@ namespace ClientIO
                         row.Cells[dgw.ColumnCount - 1].Value = null;
                         DataGridViewTextBoxCell textBoxCell0 = new DataGridViewTextBoxCell();
                         textBoxCell0.Value = "";
-                        row.Cells[dgw.ColumnCount - 1] = textBoxCell0;
+                        row.Cells.RemoveAt(dgw.ColumnCount - 1); row.Cells.Insert(dgw.ColumnCount - 1, textBoxCell0);
                         row.Cells[dgw.ColumnCount - 1].ReadOnly = true;
                     }
                     else
                     {
                         row.Tag = "M";
                         DataGridViewCheckBoxCell checkboxcell = new DataGridViewCheckBoxCell();
-                        row.Cells[dgw.ColumnCount - 1] = checkboxcell;
+                        row.Cells.RemoveAt(dgw.ColumnCount - 1); row.Cells.Insert(dgw.ColumnCount - 1, checkboxcell);
                         row.Cells[dgw.ColumnCount - 1].Value = false;
                         row.Cells[dgw.ColumnCount - 1].ReadOnly = false;
                         row.Cells[dgw.ColumnCount - 1].Style.Alignment = DataGridViewContentAlignment.MiddleCenter;
@@ -475,7 +475,7 @@ namespace ClientIO
                         // only for my offers.
                         checkboxcell = new DataGridViewCheckBoxCell();
                         checkboxcell.Value = row.Cells[dgw.ColumnCount - 3].Value;
-                        row.Cells[dgw.ColumnCount - 3] = checkboxcell;
+                        row.Cells.RemoveAt(dgw.ColumnCount - 3); row.Cells.Insert(dgw.ColumnCount - 3, checkboxcell);
                         row.Cells[dgw.ColumnCount - 3].ReadOnly = true;
                         row.Cells[dgw.ColumnCount - 3].Style.Alignment = DataGridViewContentAlignment.MiddleCenter;
 
@@ -506,7 +506,7 @@ namespace ClientIO
                         {
                             // Column count - 2 holds the button. The column itself stays a text
                             // column, so the cell is swapped per row.
-                            row.Cells[dgw.ColumnCount - 2] = button;
+                            row.Cells.RemoveAt(dgw.ColumnCount - 2); row.Cells.Insert(dgw.ColumnCount - 2, button);
                             row.Cells[dgw.ColumnCount - 2].Value = "CHAT";
                             if (bblod || (answer == true))
                             {
@@ -887,7 +887,7 @@ namespace ClientIO
                     {
                         DataGridViewTextBoxCell textBoxCell0 = new DataGridViewTextBoxCell();
                         textBoxCell0.Value = "";
-                        row.Cells[0] = textBoxCell0;
+                        row.Cells.RemoveAt(0); row.Cells.Insert(0, textBoxCell0);
 
                     }
                 if (row.Cells[2].Value == null)
@@ -895,13 +895,13 @@ namespace ClientIO
                     DataGridViewTextBoxCell textBoxCell0 = new DataGridViewTextBoxCell();
                     textBoxCell0.Value = "";
                     row.Cells[2].ReadOnly = true;
-                    row.Cells[2] = textBoxCell0;
+                    row.Cells.RemoveAt(2); row.Cells.Insert(2, textBoxCell0);
                 }
                 else
                 {
                     DataGridViewCheckBoxCell checkboxcell = new DataGridViewCheckBoxCell();
                     checkboxcell.Value = row.Cells[2].Value;
-                    row.Cells[2] = checkboxcell;
+                    row.Cells.RemoveAt(2); row.Cells.Insert(2, checkboxcell);
                     row.Cells[2].ReadOnly = true;
                     row.Cells[2].Style.Alignment = DataGridViewContentAlignment.MiddleCenter;
                 }
@@ -912,7 +912,7 @@ namespace ClientIO
                     row.Cells[dgw.ColumnCount - 1].Value = null;
                     DataGridViewTextBoxCell textBoxCell0 = new DataGridViewTextBoxCell();
                     textBoxCell0.Value = "";
-                    row.Cells[dgw.ColumnCount - 1] = textBoxCell0;
+                    row.Cells.RemoveAt(dgw.ColumnCount - 1); row.Cells.Insert(dgw.ColumnCount - 1, textBoxCell0);
                     row.Cells[dgw.ColumnCount - 1].ReadOnly = true;
                     row.Cells[dgw.ColumnCount - 3].ReadOnly = true;
                 }
@@ -921,14 +921,14 @@ namespace ClientIO
                     row.Tag = "M";
                     DataGridViewCheckBoxCell checkboxcell = new DataGridViewCheckBoxCell();
                     checkboxcell.Value = false;
-                    row.Cells[dgw.ColumnCount - 1] = checkboxcell;
+                    row.Cells.RemoveAt(dgw.ColumnCount - 1); row.Cells.Insert(dgw.ColumnCount - 1, checkboxcell);
                     row.Cells[dgw.ColumnCount - 1].ReadOnly = false;
                     row.Cells[dgw.ColumnCount - 1].Value = false;
                     row.Cells[dgw.ColumnCount - 1].Style.Alignment = DataGridViewContentAlignment.MiddleCenter;
 
                     checkboxcell = new DataGridViewCheckBoxCell();
                     checkboxcell.Value = row.Cells[dgw.ColumnCount - 3].Value;
-                    row.Cells[dgw.ColumnCount - 3] = checkboxcell;
+                    row.Cells.RemoveAt(dgw.ColumnCount - 3); row.Cells.Insert(dgw.ColumnCount - 3, checkboxcell);
                     row.Cells[dgw.ColumnCount - 3].ReadOnly = true;
                     row.Cells[dgw.ColumnCount - 3].Style.Alignment = DataGridViewContentAlignment.MiddleCenter;
                 }
@@ -962,7 +962,7 @@ namespace ClientIO
                         DataGridViewButtonCell button = new DataGridViewButtonCell();
                         button.Value = btn;
                         {
-                            row.Cells[dgw.ColumnCount - 2] = button;
+                            row.Cells.RemoveAt(dgw.ColumnCount - 2); row.Cells.Insert(dgw.ColumnCount - 2, button);
                             row.Cells[dgw.ColumnCount - 2].Value = "CHAT";
                             if (bblod || (answer == true))
                             {

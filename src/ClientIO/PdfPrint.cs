@@ -142,6 +142,7 @@ namespace ClientIO
 			else if (Type == (int)FormTypes.Admin_Offers_Concentrates) PGrid("Admin_Offers_Concentrates");
 			else if (Type == (int)FormTypes.Offers_Search_Wine) PGrid("Offers_Search_Wine");
 			else if (Type == (int)FormTypes.Offers_Favorite_Wine) PGrid("Offers_Favorite_Wine");
+			else if (Type == (int)FormTypes.Inquiries_All_Wines) PGrid("Inquiries_All_Wines");
 			else if (Type == (int)FormTypes.Inquiries_White_Wine) PGrid("Inquiries_White_Wine");
 			else if (Type == (int)FormTypes.Admin_Inquiries_Wines) PGrid("Admin_Inquiries_Wines");
 			else if (Type == (int)FormTypes.Inquiries_Red_Wine) PGrid("Inquiries_Red_Wine");
@@ -384,7 +385,8 @@ namespace ClientIO
 			{
 				GOffersC(Step, row);
 			}
-			else if (Type == (int)FormTypes.Inquiries_White_Wine ||
+			else if (Type == (int)FormTypes.Inquiries_All_Wines ||
+							Type == (int)FormTypes.Inquiries_White_Wine ||
 							Type == (int)FormTypes.Inquiries_Red_Wine ||
 							Type == (int)FormTypes.Inquiries_Rose_Wine)
 			{
@@ -868,7 +870,7 @@ namespace ClientIO
 					s[3] = (row_02.Cells["ORIGIN"].Value.ToString().Length > s[3].Length) ? row_02.Cells["ORIGIN"].Value.ToString() : s[3];
 					s[4] = (row_02.Cells["CURRENCY"].Value.ToString().Length > s[4].Length) ? row_02.Cells["CURRENCY"].Value.ToString() : s[4];
 					s[5] = (row_02.Cells["PRICE"].Value.ToString().Length > s[5].Length) ? row_02.Cells["PRICE"].Value.ToString() : s[5];
-					s[6] = (row_02.Cells["HL"].Value.ToString().Length > s[6].Length) ? row_02.Cells["HL"].Value.ToString() : s[6];
+					s[6] = (row_02.Cells["QUANTITY"].Value.ToString().Length > s[6].Length) ? row_02.Cells["QUANTITY"].Value.ToString() : s[6];
 					s[7] = (row_02.Cells["ALCOHOL"].Value.ToString().Length > s[7].Length) ? row_02.Cells["ALCOHOL"].Value.ToString() : s[7];
 				}
 			}
@@ -895,7 +897,7 @@ namespace ClientIO
 				graph.DrawString(row.Cells["ORIGIN"].Value.ToString(), font, XBrushes.Black, new XRect(leftMargin + lXpos + l[0] + l[1] + l[2], topMargin + lineInc, pdfPage.Width.Point, pdfPage.Height.Point), XStringFormats.TopLeft);
 				graph.DrawString(row.Cells["CURRENCY"].Value.ToString(), font, XBrushes.Black, new XRect(leftMargin + lXpos + l[0] + l[1] + l[2] + l[3], topMargin + lineInc, pdfPage.Width.Point, pdfPage.Height.Point), XStringFormats.TopLeft);
 				graph.DrawString(row.Cells["PRICE"].Value.ToString(), font, XBrushes.Black, new XRect(leftMargin + lXpos + l[0] + l[1] + l[2] + l[3] + l[4], topMargin + lineInc, pdfPage.Width.Point, pdfPage.Height.Point), XStringFormats.TopLeft);
-				graph.DrawString(row.Cells["HL"].Value.ToString(), font, XBrushes.Black, new XRect(leftMargin + lXpos + l[0] + l[1] + l[2] + l[3] + l[4] + l[5], topMargin + lineInc, pdfPage.Width.Point, pdfPage.Height.Point), XStringFormats.TopLeft);
+				graph.DrawString(row.Cells["QUANTITY"].Value.ToString(), font, XBrushes.Black, new XRect(leftMargin + lXpos + l[0] + l[1] + l[2] + l[3] + l[4] + l[5], topMargin + lineInc, pdfPage.Width.Point, pdfPage.Height.Point), XStringFormats.TopLeft);
 				graph.DrawString(row.Cells["ALCOHOL"].Value.ToString(), font, XBrushes.Black, new XRect(leftMargin + lXpos + l[0] + l[1] + l[2] + l[3] + l[4] + l[5] + l[6], topMargin + lineInc, pdfPage.Width.Point, pdfPage.Height.Point), XStringFormats.TopLeft);
 			}
 		}

@@ -67,9 +67,9 @@ namespace ClientIO
                         while (DBRead.Read())
                         {
 
-                            // Returning from inside the loop leaves the using block, so the
-                            // command is disposed, but the reader is not closed on this path.
-                            return true;
+                            // The reader is closed before returning from inside the loop; an open
+                            // reader keeps DropTables from dropping the tables.
+                            DBRead.Close(); return true;
                         }
                         DBRead.Close();
                     }

@@ -352,6 +352,7 @@ namespace ClientIO
                     {
                         tableNames.Add((string)SQLreader["name"]);
                     }
+                    SQLreader.Close();
                 }
                 using (SQLiteCommand cmd = QuameLin.Db.ConC.CreateCommand())
                 {

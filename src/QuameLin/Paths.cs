@@ -41,6 +41,7 @@ namespace QuameLin
         Offers_Concentrate = 3,
         Offers_Search_Wine = 4,
         Offers_Favorite_Wine = 5,
+        Inquiries_All_Wines = 6,
         Inquiries_White_Wine = 7,
         Inquiries_Red_Wine = 8,
         Inquiries_Rose_Wine = 9,
