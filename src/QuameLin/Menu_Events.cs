@@ -48,6 +48,11 @@ namespace QuameLin
             icons.Images.Add((Image)ProgramProp.RSM.GetObject("inoread"));
             tabcontrol1.ImageList = icons;
             ogrid = dataGridView0;
+            // The form was scaled after its controls were placed (Mono scales inside
+            // InitializeComponent): place them again for the final size.
+            Menu_SizeChanged(this, EventArgs.Empty);
+            // labelname overlaps the LOGIN button; Mono stacks the later-added label on top.
+            buttLogin0.BringToFront();
 
             checkautobager_onoff.Checked = Global.autobager_onoff;
             Global.checkAutoRefreshWindow = Util_Tables.GetParamB("checkAutoRefreshWindow") == "true";
@@ -101,8 +106,8 @@ namespace QuameLin
             Util_Tables.SaveLayoutDatagrids(tabcontrol1);
             if (MenuTransport != null) MenuTransport.MenuTDeactivate();
             foreach (Thread t in ltread)
-                if (t != null && t.IsAlive) t.Abort();
-            if (treadRerfreshRunBager != null && treadRerfreshRunBager.IsAlive) treadRerfreshRunBager.Abort();
+                if (t != null && t.IsAlive) { t.Interrupt(); ThreadStop.Abort(t); }
+            if (treadRerfreshRunBager != null && treadRerfreshRunBager.IsAlive) { treadRerfreshRunBager.Interrupt(); ThreadStop.Abort(treadRerfreshRunBager); }
         }
         #endregion start and close
 
@@ -526,6 +531,7 @@ namespace QuameLin
         private void buttOptionszrus_Click(object sender, EventArgs e)
         {
             new Util_Tables().DropTables();
+            new Util_Tables().CreateSytemTables();
             new Util_Tables().SetUtcnull();
         }
 

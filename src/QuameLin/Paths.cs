@@ -14,8 +14,8 @@ namespace QuameLin
     public static class DatabasePathName
     {
         public static string Path;
-        public static string BName = "miratra.sqlite";
-        public static string CName = "miratra.sqlite";
+        public static string BName = "evino.sqlite";
+        public static string CName = "evino.sqlite";
     }
 
     /// <summary>Local program folder (ends in a separator) and the installer's file name.</summary>
@@ -41,6 +41,7 @@ namespace QuameLin
         Offers_Concentrate = 3,
         Offers_Search_Wine = 4,
         Offers_Favorite_Wine = 5,
+        Inquiries_All_Wines = 6,
         Inquiries_White_Wine = 7,
         Inquiries_Red_Wine = 8,
         Inquiries_Rose_Wine = 9,
