@@ -616,7 +616,7 @@ namespace ClientIO
                     inV = inV + item.key.ToString() + ",";
                 foreach (Glist item in checkedListBox04cVarietyO.CheckedItems)
                     inV = inV + item.key.ToString() + ",";
-                if (!string.IsNullOrEmpty(inV)) inV = " AND id_variety IN (" + inV + "0) ";
+                if (!string.IsNullOrEmpty(inV)) inV = " AND offerw.id_variety IN (" + inV + "0) ";
                 // Basic-for-sparkling adds its own condition even when no variety is checked.
                 if (checkBasicForSparkling.Checked)
                 {
