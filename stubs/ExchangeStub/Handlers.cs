@@ -350,7 +350,7 @@ namespace ExchangeStub
             foreach (var kv in store.ChangedSince(cls, since))
             {
                 if (Visible(cls, kv.Value.Obj, c)) changed[kv.Key.ToString()] = Out(cls, kv.Value.Obj, c);
-                else if (since != null) deleted.Add(kv.Key);
+                else if (since != null && cls != "FavoriteState") deleted.Add(kv.Key); // others' marks are in no local table
             }
             if (since != null) deleted.AddRange(store.DeletedSince(cls, since.Value));
             return Bager(changed, deleted.Distinct(), utc);
