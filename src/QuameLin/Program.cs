@@ -37,6 +37,9 @@ namespace QuameLin
         {
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
+            // Mono ends the program on an exception in an event handler (for example when no
+            // viewer takes a Process.Start); as on .NET the message is shown and the program goes on.
+            Application.ThreadException += (s, e) => MessageBox.Show(e.Exception.Message, "Error");
 
             SetPaths(ConfigurationManager.AppSettings, ProgramProp.Homedir);
             Util_Tables util = new Util_Tables();

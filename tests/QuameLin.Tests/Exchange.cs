@@ -130,8 +130,8 @@ namespace QuameLin.Tests
                 foreach (Form f in Application.OpenForms)
                     if (dialog != null && f.Text.StartsWith(dialog) && f.Visible)
                     {
-                        foreach (Control c in f.Controls)
-                            if (c is Button && c.Text == button) { Texts.Add(f.Text); ((Button)c).PerformClick(); return; }
+                        Button b = Find(f, button);
+                        if (b != null) { Texts.Add(f.Text); b.PerformClick(); return; }
                     }
                     else if (f.GetType().Name.Contains("MessageBox"))
                     {
@@ -142,6 +142,17 @@ namespace QuameLin.Tests
                     }
             };
             timer.Start();
+        }
+
+        private static Button Find(Control parent, string text)
+        {
+            foreach (Control c in parent.Controls)
+            {
+                if (c is Button && c.Text == text) return (Button)c;
+                Button inner = Find(c, text);
+                if (inner != null) return inner;
+            }
+            return null;
         }
 
         /// <summary>A private member of a form (its controls are private fields).</summary>
