@@ -140,7 +140,7 @@ namespace QuameLin
                     {
                         sqlite_cmd.CommandText = sql;
                         sqlite_cmd.Parameters.AddWithValue("@id", dataGridView.Rows[e.RowIndex].Cells["ID"].Value);
-                        SQLiteDataReader sqlite_datareader = sqlite_cmd.ExecuteReader();
+                        using (SQLiteDataReader sqlite_datareader = sqlite_cmd.ExecuteReader())
                         while (sqlite_datareader.Read())
                         {
                             string myreader = (string)sqlite_datareader["json"];
@@ -391,7 +391,7 @@ namespace QuameLin
                     {
                         sqlite_cmd.CommandText = sql;
                         sqlite_cmd.Parameters.AddWithValue("@id", dataGridView.Rows[e.RowIndex].Cells["ID"].Value);
-                        SQLiteDataReader sqlite_datareader = sqlite_cmd.ExecuteReader();
+                        using (SQLiteDataReader sqlite_datareader = sqlite_cmd.ExecuteReader())
                         while (sqlite_datareader.Read())
                         {
                             string myreader = (string)sqlite_datareader["json"];
@@ -526,7 +526,7 @@ namespace QuameLin
                     {
                         sqlite_cmd.CommandText = sql;
                         sqlite_cmd.Parameters.AddWithValue("@id", dataGridView.Rows[e.RowIndex].Cells["ID"].Value);
-                        SQLiteDataReader sqlite_datareader = sqlite_cmd.ExecuteReader();
+                        using (SQLiteDataReader sqlite_datareader = sqlite_cmd.ExecuteReader())
                         while (sqlite_datareader.Read())
                         {
                             string myreader = (string)sqlite_datareader["json"];

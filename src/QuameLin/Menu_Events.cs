@@ -499,7 +499,7 @@ namespace QuameLin
                     {
                         sqlite_cmd.CommandText = "SELECT DISTINCT id, json FROM requestw Where ID = @id";
                         sqlite_cmd.Parameters.AddWithValue("@id", _idd);
-                        SQLiteDataReader sqlite_datareader = sqlite_cmd.ExecuteReader();
+                        using (SQLiteDataReader sqlite_datareader = sqlite_cmd.ExecuteReader())
                         while (sqlite_datareader.Read())
                         {
                             RequestW _RequestW = JsonConvert.DeserializeObject<RequestW>((string)sqlite_datareader["json"]);
