@@ -56,16 +56,18 @@ namespace QuameLin.Tests
         }
 
         [Fact]
-        public void The_white_wine_tab_lists_own_and_public_offers_but_not_others_private_ones()
+        public void The_white_wine_tab_lists_own_and_public_valid_offers_but_not_others_private_or_expired_ones()
         {
             ex.LogInAs("ben@example.com", "ben123");
             int benPublic = CreateWine(1, true);
             int benPrivate = CreateWine(1, false);
             ex.LogInAs("anna@example.com", "anna123");
             int own = CreateWine(1, false);
+            int expired = CreateWine(1, true, -1);
             new RunBager().run();
 
             DataGridView g = Show(ex.Menu, 0, "dataGridView0");
+            Assert.Null(Row(g, expired));
             Assert.NotNull(Row(g, benPublic));
             Assert.Null(Row(g, benPrivate));
             Assert.Equal("M", Row(g, own).Tag);
