@@ -92,6 +92,14 @@ namespace QuameLin.Tests
         /// <summary>What buttlogout_Click does to the session and the local database.</summary>
         public void LogOut()
         {
+            // The Menu's fill and tab-icon threads read the database that is about to be switched.
+            if (menu != null)
+            {
+                OfferListTests.Pump(menu);
+                var icons = MessageBoxes.Field<System.Threading.Thread>(menu, "treadRerfreshRunBager");
+                DateTime until = DateTime.Now.AddSeconds(20);
+                while (icons != null && icons.IsAlive && DateTime.Now < until) { Application.DoEvents(); System.Threading.Thread.Sleep(10); }
+            }
             SessionID.session_id = null;
             SessionID.session_name = null;
             SessionID.session_password = null;
