@@ -94,7 +94,7 @@ namespace QuameLin
         /// Identify reports the system's product name from the registry; Mono keeps a registry of
         /// its own, where the value is written once when it is missing.
         /// </summary>
-        private static void EnsureOsName()
+        public static void EnsureOsName()
         {
             try
             {

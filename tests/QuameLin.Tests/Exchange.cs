@@ -50,14 +50,23 @@ namespace QuameLin.Tests
                 UseShellExecute = false,
                 RedirectStandardOutput = true
             });
-            stub.StandardOutput.ReadLine();
+            try
+            {
+                stub.StandardOutput.ReadLine();
 
-            Environment.SetEnvironmentVariable("SystemRoot", "/");
-            Program.SetPaths(Settings(Port), Home);
-            Program.CONNECTED = true;
-            Program.id_installation = new Util_Tables().Identify("1.0.0.0", ref Program.CONNECTED, 1);
-            Program.RestoreSession();
-            Program.LoadData();
+                Environment.SetEnvironmentVariable("SystemRoot", "/");
+                Program.SetPaths(Settings(Port), Home);
+                Program.CONNECTED = true;
+                Program.EnsureOsName();
+                Program.id_installation = new Util_Tables().Identify("1.0.0.0", ref Program.CONNECTED, 1);
+                Program.RestoreSession();
+                Program.LoadData();
+            }
+            catch
+            {
+                Dispose();
+                throw;
+            }
         }
 
         public static NameValueCollection Settings(int port)
