@@ -28,5 +28,18 @@ namespace ClientIO
             if (!mono) cells[column] = cell;
             else Set(cells, cells[column].ColumnIndex, cell);
         }
+
+        /// <summary>
+        /// The grid that has the focus under owner leaves its current cell. Mono raises CellClick at
+        /// mouse down, while a button cell is still pressed; a list rebuilt from that click then
+        /// fails in Columns.Clear (Mono empties the columns before the rows, and the pressed cell
+        /// repaints itself on leaving, in a column that is gone).
+        /// </summary>
+        public static void Leave(Control owner)
+        {
+            Control c = owner;
+            while (c is ContainerControl && ((ContainerControl)c).ActiveControl != null) c = ((ContainerControl)c).ActiveControl;
+            if (c is DataGridView) ((DataGridView)c).CurrentCell = null;
+        }
     }
 }

@@ -372,7 +372,11 @@ namespace QuameLin
 
         private void ChatC_FormClosed(object sender, FormClosedEventArgs e)
         {
-            if (fresh_menu && mnu != null) mnu.Rerfresh_dataGridView(tab);
+            if (fresh_menu && mnu != null)
+            {
+                GridCell.Leave(Owner);
+                mnu.Rerfresh_dataGridView(tab);
+            }
         }
 
         private void buttonSend_Click(object sender, EventArgs e)

@@ -1,4 +1,5 @@
 using System;
+using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
 using ClientIO;
@@ -64,6 +65,40 @@ namespace QuameLin.Tests
             new RunBager().run();
             ex.Menu.Rerfresh_chat();
             Assert.False(chatAdmin.Font.Bold);
+        }
+
+        [Fact]
+        public void Closing_a_chat_opened_from_a_bold_CHAT_cell_reloads_the_list_and_keeps_the_program()
+        {
+            ex.LogInAs("anna@example.com", "anna123");
+            int anna = SessionID.user.id;
+            int offer = OfferListTests.CreateWine(1, true);
+            ex.LogInAs("admin@example.com", "admin123");
+            var chat = new C_ObjectCreate<Chat>().ObjectCreate(new ObjectCreate { trieda = "Chat", objekt = new Chat { type = 1, id_client = anna, id_offer = offer } });
+            int id = 0;
+            foreach (var k in chat.changed.Keys) id = k;
+            Assert.True(new C_ObjectCreate<ChatMessage>().ObjectCreate(new ObjectCreate { trieda = "ChatMessage", objekt = new ChatMessage { id_chat = id, to_admin = false, text = "About your offer" } }).result);
+
+            ex.LogInAs("anna@example.com", "anna123");
+            Menu m = ex.Menu;
+            Field<TabControl>(m, "tabcontrol1").SelectedIndex = 0;
+            DataGridView g = OfferListTests.Show(m, 0, "dataGridView0");
+            DataGridViewCell cell = OfferListTests.Row(g, offer).Cells["CHAT"];
+            Assert.True(cell.Style.Font.Bold);
+            // A click as Mono makes it: CellClick is raised inside the grid's mouse down, and the
+            // chat window's close rebuilds the list before the grid has finished that click.
+            var timer = new Timer { Interval = 300 };
+            timer.Tick += (s, e) => { foreach (Form f in Application.OpenForms) if (f is ChatC) { timer.Stop(); f.Close(); return; } };
+            timer.Start();
+            g.Focus();
+            Rectangle r = g.GetCellDisplayRectangle(cell.ColumnIndex, cell.RowIndex, false);
+            Call(g, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, r.X + 5, r.Y + 5, 0));
+            timer.Dispose();
+            OfferListTests.Pump(m);
+            g.Refresh();
+
+            cell = OfferListTests.Row(g, offer).Cells["CHAT"];
+            Assert.False(cell.Style.Font != null && cell.Style.Font.Bold);
         }
 
         [Fact]
