@@ -51,8 +51,6 @@ namespace QuameLin
             // The form was scaled after its controls were placed (Mono scales inside
             // InitializeComponent): place them again for the final size.
             Menu_SizeChanged(this, EventArgs.Empty);
-            // labelname overlaps the LOGIN button; Mono stacks the later-added label on top.
-            buttLogin0.BringToFront();
 
             checkautobager_onoff.Checked = Global.autobager_onoff;
             Global.checkAutoRefreshWindow = Util_Tables.GetParamB("checkAutoRefreshWindow") == "true";
@@ -193,7 +191,9 @@ namespace QuameLin
             User user = register ? new User() : JsonConvert.DeserializeObject<User>(JsonConvert.SerializeObject(SessionID.user));
             user.company_name = textCompanyname.Text;
             user.web = textweb.Text;
-            user.id_country = combo09Contry.SelectedValue is int ? (int)combo09Contry.SelectedValue : 0;
+            // Logged out, the list bound to the combo lost its blank first entry after binding, so
+            // SelectedValue reads the entry below the one shown; the shown entry is the item.
+            user.id_country = combo09Contry.SelectedItem is Gcombo ? ((Gcombo)combo09Contry.SelectedItem).key : 0;
             user.address = textaddress.Text;
             user.contact_name = textname.Text;
             user.email = textemail.Text;

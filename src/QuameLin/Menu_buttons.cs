@@ -28,7 +28,7 @@ namespace QuameLin
             buttrefresh.Location = new Point(Width - 152, buttrefresh.Location.Y);
             buttonChat.Location = new Point(Width - 225, buttonChat.Location.Y);
             buttLogin0.Location = new Point(Width - (226 + buttLogin0.Width), buttonChat.Location.Y);
-            labelname.Location = new Point(Width - (233 + labelname.Width), labelname.Location.Y);
+            labelname.Location = new Point(buttLogin0.Location.X - (7 + labelname.Width), labelname.Location.Y);
 
             menulogo.Location = new Point(menulogo.Location.X, Height - 140);
             laboffers.Location = new Point(laboffers.Location.X, Height - 85);

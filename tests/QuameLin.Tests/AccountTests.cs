@@ -2,6 +2,7 @@ using System;
 using System.Windows.Forms;
 using ClientIO;
 using ServerIO;
+using StructuriesObjects;
 using Xunit;
 using static QuameLin.Tests.MessageBoxes;
 
@@ -49,6 +50,25 @@ namespace QuameLin.Tests
             string refused = new Login().LogIn("jana@example.com", "jana123");
             Assert.NotNull(refused);
             Assert.Null(SessionID.session_id);
+        }
+
+        [Fact]
+        public void Register_saves_the_country_that_the_combo_shows()
+        {
+            ex.LogOut();
+            Menu m = ex.Menu;
+            // Logged out, the Menu's country list has a blank entry in front.
+            Call(m, "buttlogout_Click", m, EventArgs.Empty);
+            FillRegistration(m, "eva@example.com", "eva123", "eva123");
+            ComboBox country = Field<ComboBox>(m, "combo09Contry");
+            country.SelectedIndex = country.FindStringExact("AT - Austria");
+            using (new MessageBoxes())
+                Call(m, "buttregister_Click", m, EventArgs.Empty);
+
+            ex.LogInAs("admin@example.com", "admin123");
+            new RunBager().runA();
+            User eva = Newtonsoft.Json.JsonConvert.DeserializeObject<User>(Util_Tables.GetJson("User", " WHERE email = 'eva@example.com'"));
+            Assert.Equal("AT", Program.objekty._COUNTRY[eva.id_country].country_code);
         }
 
         [Fact]
