@@ -51,6 +51,10 @@ namespace QuameLin
             // The form was scaled after its controls were placed (Mono scales inside
             // InitializeComponent): place them again for the final size.
             Menu_SizeChanged(this, EventArgs.Empty);
+            // Under Mono the tab control covers the counters below it and the buttons at the top
+            // (the designer's order puts them above it) until a control of the form is brought to
+            // the front.
+            buttLogin0.BringToFront();
 
             checkautobager_onoff.Checked = Global.autobager_onoff;
             Global.checkAutoRefreshWindow = Util_Tables.GetParamB("checkAutoRefreshWindow") == "true";
