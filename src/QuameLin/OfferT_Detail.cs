@@ -1,13 +1,5 @@
 using System;
-using System.Collections.Generic;
-using System.Data;
-using System.Data.SQLite;
-using System.Drawing;
 using System.Globalization;
-using System.Linq;
-using System.Net;
-using System.Windows.Forms;
-using ClientIO;
 using StructuriesObjects;
 
 namespace QuameLin
@@ -18,61 +10,13 @@ namespace QuameLin
     /// lets update (can_update) are editable and saved with ObjectCreate / ObjectUpdate; any other
     /// offer is shown read only.
     /// </summary>
-    public partial class OfferT_Detail : Form
+    public partial class OfferT_Detail : TransportDetailForm<OfferT>
     {
-        public Menu mnu;
-        public int tab;
-        public bool can_update;
-
         /// <summary>The offer shown; SetOfferT keeps it, Save sends it with the edited fields.</summary>
         public OfferT offer = new OfferT { id = -1 };
-        /// <summary>True after a successful save, so closing does not ask again.</summary>
-        public bool saved;
 
-        public Panel panelDetail = new Panel();
-        public ComboBox comboKOT = new ComboBox();
-        public ComboBox comboCountryS = new ComboBox();
-        public ComboBox comboRegionS = new ComboBox();
-        public ComboBox comboCityS = new ComboBox();
-        public TextBox textZipS = new TextBox();
-        public ComboBox comboCountryD = new ComboBox();
-        public ComboBox comboRegionD = new ComboBox();
-        public ComboBox comboCityD = new ComboBox();
-        public TextBox textZipD = new TextBox();
-        public TextBox textPrice = new TextBox();
-        public ComboBox comboCurrency = new ComboBox();
-        public ComboBox comboUnit = new ComboBox();
-        public TextBox textNote = new TextBox();
-        public Label labelCreated = new Label();
-        public Button buttSAVE = new Button();
-        public Button buttPRINT = new Button();
-        public Button buttCLOSE = new Button();
-
-        public OfferT_Detail()
+        public OfferT_Detail() : base("OFFER TRANSPORT", "offer", FormTypes.Detail_Offer_Transport_Wine)
         {
-            Text = "OFFER TRANSPORT";
-            FormBorderStyle = FormBorderStyle.FixedDialog;
-            StartPosition = FormStartPosition.CenterParent;
-            MaximizeBox = MinimizeBox = false;
-            ClientSize = new Size(620, 400);
-
-            panelDetail.SetBounds(0, 0, 620, 350);
-            TransportDetail.Layout(panelDetail, comboKOT, comboCountryS, comboRegionS, comboCityS, textZipS,
-                comboCountryD, comboRegionD, comboCityD, textZipD, textPrice, comboCurrency, comboUnit, textNote, labelCreated);
-
-            buttSAVE.Text = "SAVE"; buttSAVE.SetBounds(350, 358, 80, 30);
-            buttPRINT.Text = "PRINT"; buttPRINT.SetBounds(435, 358, 80, 30);
-            buttCLOSE.Text = "CLOSE"; buttCLOSE.SetBounds(520, 358, 80, 30);
-            buttSAVE.Click += buttSAVE_Click;
-            buttPRINT.Click += buttPRINT_Click;
-            buttCLOSE.Click += (s, e) => Close();
-            Controls.AddRange(new Control[] { panelDetail, buttSAVE, buttPRINT, buttCLOSE });
-
-            TransportDetail.SetCodeCombos(comboKOT, comboCountryS, comboCountryD, comboCurrency, comboUnit);
-            TransportDetail.Cascade(comboCountryS, comboRegionS, comboCityS);
-            TransportDetail.Cascade(comboCountryD, comboRegionD, comboCityD);
-            FormClosing += OfferT_Detail_FormClosing;
-            Util.IsCHangePanel(panelDetail, true);
         }
 
         /// <summary>Shows the offer in the fields; editable when it is new or can_update is set.</summary>
@@ -80,338 +24,29 @@ namespace QuameLin
         {
             this.offer = offer;
             if (offer.id == -1) Text = "NEW OFFER TRANSPORT";
-            TransportDetail.SelectKey(comboKOT, offer.id_transport_type);
-            TransportDetail.SetPlace(comboCountryS, comboRegionS, comboCityS, textZipS, offer.id_source_country, offer.source_region, offer.source_city, offer.source_zip);
-            TransportDetail.SetPlace(comboCountryD, comboRegionD, comboCityD, textZipD, offer.id_destination_country, offer.destination_region, offer.destination_city, offer.destination_zip);
-            textPrice.Text = offer.id == -1 ? "" : offer.price.ToString("0.00", CultureInfo.InvariantCulture);
-            TransportDetail.SelectKey(comboCurrency, offer.id_currency);
-            TransportDetail.SelectKey(comboUnit, offer.id_unit);
-            textNote.Text = offer.note ?? "";
-            labelCreated.Text = offer.id == -1 ? "" : "Created: " + offer.created.ToString("dd.MM.yyyy");
-            TransportDetail.SetEditable(panelDetail, Editable());
-            buttSAVE.Enabled = Editable();
-            Util.IsCHangePanel(panelDetail, true);
-        }
-
-        public bool Editable()
-        {
-            return offer.id == -1 || can_update;
+            ShowFields(offer.id_transport_type, offer.id_source_country, offer.source_region, offer.source_city, offer.source_zip,
+                offer.id_destination_country, offer.destination_region, offer.destination_city, offer.destination_zip,
+                offer.id == -1 ? "" : offer.price.ToString("0.00", CultureInfo.InvariantCulture), offer.id_currency, offer.id_unit, offer.note);
         }
 
         /// <summary>Checks the required fields and marks the wrong ones with ValidColor.error.</summary>
-        public bool Valid()
+        public override bool Valid()
         {
-            bool ok = TransportDetail.Required(comboKOT) & TransportDetail.Required(comboCountryS) & TransportDetail.Required(comboCountryD)
-                & TransportDetail.Required(comboCurrency) & TransportDetail.Required(comboUnit);
-            float price;
-            bool okPrice = TransportDetail.ParsePrice(textPrice.Text, out price) && price > 0;
-            textPrice.BackColor = okPrice ? ValidColor.normal : ValidColor.error;
-            return ok && okPrice;
+            return ValidFields(false);
         }
 
         /// <summary>Writes the fields into offer.</summary>
         public OfferT GetOfferT()
         {
-            float price;
-            TransportDetail.ParsePrice(textPrice.Text, out price);
-            offer.id_transport_type = TransportDetail.Key(comboKOT);
-            offer.id_source_country = TransportDetail.Key(comboCountryS);
-            offer.source_region = TransportDetail.Name(comboRegionS);
-            offer.source_city = TransportDetail.Name(comboCityS);
-            offer.source_zip = textZipS.Text.Trim();
-            offer.id_destination_country = TransportDetail.Key(comboCountryD);
-            offer.destination_region = TransportDetail.Name(comboRegionD);
-            offer.destination_city = TransportDetail.Name(comboCityD);
-            offer.destination_zip = textZipD.Text.Trim();
-            offer.price = price;
-            offer.id_currency = TransportDetail.Key(comboCurrency);
-            offer.id_unit = TransportDetail.Key(comboUnit);
-            offer.note = textNote.Text;
+            Read(out offer.id_transport_type, out offer.id_source_country, out offer.source_region, out offer.source_city, out offer.source_zip,
+                out offer.id_destination_country, out offer.destination_region, out offer.destination_city, out offer.destination_zip,
+                out offer.price, out offer.id_currency, out offer.id_unit, out offer.note);
             if (offer.id == -1) offer.created = DateTime.Now;
             return offer;
         }
 
-        /// <summary>
-        /// Validates and sends the offer: ObjectCreate for a new one, ObjectUpdate otherwise. The
-        /// answer is written to the local OfferT table and the transport tab is refreshed. Returns
-        /// null when saved, else the reason.
-        /// </summary>
-        public string Save()
-        {
-            if (!Editable()) return "The offer cannot be changed.";
-            if (!Valid()) return "Fill in the marked fields.";
-            if (!Program.CONNECTED) return "In offline mode is not supported update";
-            GetOfferT();
-            ObjectResponse<OfferT> r;
-            try
-            {
-                if (offer.id == -1)
-                {
-                    ObjectCreate oc = new ObjectCreate();
-                    oc.trieda = "OfferT";
-                    oc.objekt = offer;
-                    r = new ClientIO.C_ObjectCreate<OfferT>().ObjectCreate(oc);
-                }
-                else r = new ClientIO.C_ObjectUpdate<OfferT>().ObjectUpdate(new ObjectUpdate("OfferT", offer));
-            }
-            catch (WebException esrv)
-            {
-                Exeptions.Msg("Error Server IO OfferT ", esrv);
-                return "The server did not answer.";
-            }
-            if (r == null || !r.result) return "The offer was not saved." + (r == null ? "" : " " + r.error_message);
-            foreach (KeyValuePair<int, OfferT> kv in r.changed) offer.id = kv.Key;
-            saved = true;
-            Util.IsCHangePanel(panelDetail, true);
-            if (mnu != null) mnu.Rerfresh_dataGridView(tab);
-            return null;
-        }
-
-        private void buttSAVE_Click(object sender, EventArgs e)
-        {
-            string error = Save();
-            if (error != null) { MessageBox.Show(error, Text); return; }
-            DialogResult = DialogResult.OK;
-            Close();
-        }
-
-        /// <summary>The label/value lines PdfPrint.PDetail prints.</summary>
-        public List<string[]> PrintLines()
-        {
-            List<string[]> l = new List<string[]>();
-            l.Add(new[] { "ID", offer.id == -1 ? "" : offer.id.ToString() });
-            l.Add(new[] { "Created", offer.id == -1 ? "" : offer.created.ToString("dd.MM.yyyy") });
-            l.Add(new[] { "Kind of transport", TransportDetail.Name(comboKOT) });
-            TransportDetail.PrintPlace(l, "Place of loading", comboCountryS, comboRegionS, comboCityS, textZipS);
-            TransportDetail.PrintPlace(l, "Destination", comboCountryD, comboRegionD, comboCityD, textZipD);
-            l.Add(new[] { "Price", textPrice.Text + " " + TransportDetail.Name(comboCurrency) + " " + TransportDetail.Name(comboUnit) });
-            l.Add(new[] { "Note", textNote.Text.Replace("\r", " ").Replace("\n", " ") });
-            return l;
-        }
-
-        private void buttPRINT_Click(object sender, EventArgs e)
-        {
-            PdfPrint r = new PdfPrint();
-            r.Gobject = PrintLines();
-            r.Type = (int)FormTypes.Detail_Offer_Transport_Wine;
-            r.ShowDialog();
-            r.Dispose();
-        }
-
-        /// <summary>Unsaved changes of an editable offer are confirmed before closing.</summary>
-        public bool Changed()
-        {
-            return Editable() && !saved && Util.IsCHangePanel(panelDetail, false);
-        }
-
-        private void OfferT_Detail_FormClosing(object sender, FormClosingEventArgs e)
-        {
-            if (DialogResult == DialogResult.OK) return;
-            if (Changed() && MessageBox.Show(Msgs.ExitWindowText, Msgs.ExitWindowTitle, MessageBoxButtons.YesNo) != DialogResult.Yes)
-                e.Cancel = true;
-        }
-    }
-
-    /// <summary>
-    /// The fields OfferT_Detail and InquiryT_Detai share: their layout, the code-list combos and
-    /// the region/city lists read from the cities database (Db.ConCities, tables region and city).
-    /// A missing cities database leaves the region and city lists empty.
-    /// </summary>
-    public static class TransportDetail
-    {
-        public static void Layout(Panel p, ComboBox kot, ComboBox countryS, ComboBox regionS, ComboBox cityS, TextBox zipS,
-            ComboBox countryD, ComboBox regionD, ComboBox cityD, TextBox zipD, TextBox price, ComboBox currency, ComboBox unit, TextBox note, Label created)
-        {
-            p.Controls.Add(new Label { Text = "Kind of transport", Location = new Point(12, 15), AutoSize = true });
-            kot.SetBounds(130, 12, 230, 21);
-            created.SetBounds(380, 15, 220, 20);
-            p.Controls.Add(new Label { Text = "Place of loading", Location = new Point(130, 45), AutoSize = true, Font = new Font(Control.DefaultFont, FontStyle.Bold) });
-            p.Controls.Add(new Label { Text = "Destination", Location = new Point(370, 45), AutoSize = true, Font = new Font(Control.DefaultFont, FontStyle.Bold) });
-            string[] names = { "Country", "Region", "City", "ZIP" };
-            Control[] s = { countryS, regionS, cityS, zipS };
-            Control[] d = { countryD, regionD, cityD, zipD };
-            for (int i = 0; i < 4; i++)
-            {
-                p.Controls.Add(new Label { Text = names[i], Location = new Point(12, 73 + 28 * i), AutoSize = true });
-                s[i].SetBounds(130, 70 + 28 * i, 230, 21);
-                d[i].SetBounds(370, 70 + 28 * i, 230, 21);
-            }
-            zipS.Width = zipD.Width = 100;
-            p.Controls.Add(new Label { Text = "Price", Location = new Point(12, 193), AutoSize = true });
-            price.SetBounds(130, 190, 100, 21);
-            currency.SetBounds(240, 190, 120, 21);
-            unit.SetBounds(370, 190, 230, 21);
-            p.Controls.Add(new Label { Text = "Note", Location = new Point(12, 253), AutoSize = true });
-            note.Multiline = true;
-            note.SetBounds(130, 250, 470, 80);
-            note.ScrollBars = ScrollBars.Vertical;
-            p.Controls.AddRange(new Control[] { kot, created, countryS, regionS, cityS, zipS, countryD, regionD, cityD, zipD, price, currency, unit, note });
-        }
-
-        /// <summary>Binds a list of Gcombo (value shown, key the value) with nothing selected at index 0.</summary>
-        public static void SetCombo(ComboBox cbx, List<Gcombo> l)
-        {
-            cbx.DropDownStyle = ComboBoxStyle.DropDownList;
-            cbx.DisplayMember = "value";
-            cbx.ValueMember = "key";
-            cbx.DataSource = l;
-            if (l.Count > 0) cbx.SelectedIndex = 0;
-        }
-
-        /// <summary>A code list sorted by por and name, after a key 0 line0 entry.</summary>
-        public static List<Gcombo> CodeList<T>(Dictionary<int, T> d, Func<T, string> name, string line0) where T : ObjId
-        {
-            List<Gcombo> l = d.Values.Select(x => new Gcombo { value = name(x), key = x.id, por = x.por })
-                .OrderBy(x => x.por).ThenBy(x => x.value).ToList();
-            l.Insert(0, new Gcombo { value = line0, key = 0, por = 0 });
-            return l;
-        }
-
-        public static void SetCodeCombos(ComboBox kot, ComboBox countryS, ComboBox countryD, ComboBox currency, ComboBox unit)
-        {
-            SetCombo(kot, CodeList(Program.objekty._TRANSPORT_TYPE, x => x.name, "<KIND OF TRANSPORT>"));
-            SetCombo(countryS, CodeList(Program.objekty._COUNTRY, x => x.name, "<COUNTRY>"));
-            SetCombo(countryD, CodeList(Program.objekty._COUNTRY, x => x.name, "<COUNTRY>"));
-            SetCombo(currency, CodeList(Program.objekty._CURRENCY, x => x.name, "<CURRENCY>"));
-            SetCombo(unit, CodeList(Program.objekty._TRANSPORT_UNIT, x => x.name, "<UNIT>"));
-        }
-
-        /// <summary>
-        /// Names read from the cities database with one parameterised query; empty when the
-        /// database is not open or has no such table.
-        /// </summary>
-        public static List<string> CitiesDb(string sql, params SQLiteParameter[] parameters)
-        {
-            List<string> l = new List<string>();
-            if (Db.ConCities == null || Db.ConCities.State != ConnectionState.Open) return l;
-            try
-            {
-                using (var cmd = Db.ConCities.CreateCommand())
-                {
-                    cmd.CommandText = sql;
-                    cmd.Parameters.AddRange(parameters);
-                    using (SQLiteDataReader rdr = cmd.ExecuteReader())
-                        while (rdr.Read())
-                            if (!(rdr[0] is DBNull)) l.Add((string)rdr[0]);
-                }
-            }
-            catch (SQLiteException se)
-            {
-                Console.WriteLine(se.ToString());
-            }
-            return l;
-        }
-
-        public static List<string> Regions(int id_country)
-        {
-            return CitiesDb("SELECT DISTINCT name FROM region WHERE id_country = @id_country ORDER BY name",
-                new SQLiteParameter("@id_country", id_country));
-        }
-
-        public static List<string> Cities(int id_country, string region)
-        {
-            return CitiesDb("SELECT DISTINCT city.name FROM city JOIN region ON city.id_region = region.id WHERE region.id_country = @id_country AND region.name = @region ORDER BY city.name",
-                new SQLiteParameter("@id_country", id_country), new SQLiteParameter("@region", region));
-        }
-
-        /// <summary>
-        /// Fills a region or city combo with the names (keys 1..n; key 0 is line0, nothing chosen)
-        /// and selects keep; a keep not in the list (a place stored without the cities database) is
-        /// added, so it still shows.
-        /// </summary>
-        public static void SetNames(ComboBox cbx, List<string> names, string line0, string keep)
-        {
-            if (!string.IsNullOrEmpty(keep) && !names.Contains(keep)) names.Add(keep);
-            List<Gcombo> l = new List<Gcombo>();
-            l.Add(new Gcombo { value = line0, key = 0 });
-            foreach (string n in names) l.Add(new Gcombo { value = n, key = l.Count });
-            SetCombo(cbx, l);
-            if (!string.IsNullOrEmpty(keep)) cbx.SelectedIndex = names.IndexOf(keep) + 1;
-        }
-
-        /// <summary>A new country lists its regions, a new region its cities.</summary>
-        public static void Cascade(ComboBox country, ComboBox region, ComboBox city)
-        {
-            SetNames(region, new List<string>(), "<REGION>", "");
-            SetNames(city, new List<string>(), "<CITY>", "");
-            country.SelectionChangeCommitted += (s, e) =>
-            {
-                SetNames(region, Regions(Key(country)), "<REGION>", "");
-                SetNames(city, new List<string>(), "<CITY>", "");
-            };
-            region.SelectionChangeCommitted += (s, e) =>
-            {
-                SetNames(city, region.SelectedIndex > 0 ? Cities(Key(country), Name(region)) : new List<string>(), "<CITY>", "");
-            };
-        }
-
-        public static void SetPlace(ComboBox country, ComboBox region, ComboBox city, TextBox zip, int id_country, string sregion, string scity, string szip)
-        {
-            SelectKey(country, id_country);
-            SetNames(region, Regions(Key(country)), "<REGION>", sregion);
-            SetNames(city, string.IsNullOrEmpty(sregion) ? new List<string>() : Cities(Key(country), sregion), "<CITY>", scity);
-            zip.Text = szip ?? "";
-        }
-
-        /// <summary>Selects the entry with this key, or index 0 when there is none.</summary>
-        public static void SelectKey(ComboBox cbx, int key)
-        {
-            List<Gcombo> l = (List<Gcombo>)cbx.DataSource;
-            int i = l.FindIndex(x => x.key == key);
-            cbx.SelectedIndex = i < 0 ? 0 : i;
-        }
-
-        public static int Key(ComboBox cbx)
-        {
-            return cbx.SelectedIndex > 0 ? ((Gcombo)cbx.SelectedItem).key : 0;
-        }
-
-        /// <summary>The chosen name, "" for index 0.</summary>
-        public static string Name(ComboBox cbx)
-        {
-            return cbx.SelectedIndex > 0 ? ((Gcombo)cbx.SelectedItem).value : "";
-        }
-
-        public static bool Required(ComboBox cbx)
-        {
-            bool ok = Key(cbx) > 0;
-            cbx.BackColor = ok ? ValidColor.normal : ValidColor.error;
-            return ok;
-        }
-
-        /// <summary>Accepts a decimal point or comma; an empty text is 0.</summary>
-        public static bool ParsePrice(string text, out float price)
-        {
-            price = 0;
-            text = text.Trim().Replace(',', '.');
-            if (text.Length == 0) return true;
-            return float.TryParse(text, NumberStyles.Float, CultureInfo.InvariantCulture, out price) && price >= 0;
-        }
-
-        /// <summary>
-        /// Read only: text boxes become ReadOnly, and each combo or date picker is hidden behind a
-        /// read-only text box with its text (a disabled combo is hard to read under Mono).
-        /// </summary>
-        public static void SetEditable(Panel p, bool editable)
-        {
-            foreach (Control c in p.Controls.Cast<Control>().ToList())
-            {
-                if (c is TextBox) ((TextBox)c).ReadOnly = !editable;
-                else if (!editable && (c is ComboBox || c is DateTimePicker))
-                {
-                    c.Enabled = c.Visible = false;
-                    p.Controls.Add(new TextBox { ReadOnly = true, Bounds = c.Bounds, Text = c is ComboBox ? (((ComboBox)c).SelectedIndex > 0 ? c.Text : "") : ((DateTimePicker)c).Value.ToString("dd.MM.yyyy") });
-                }
-            }
-        }
-
-        public static void PrintPlace(List<string[]> l, string title, ComboBox country, ComboBox region, ComboBox city, TextBox zip)
-        {
-            l.Add(new[] { title, "" });
-            l.Add(new[] { "  Country", Name(country) });
-            l.Add(new[] { "  Region", Name(region) });
-            l.Add(new[] { "  City", Name(city) });
-            l.Add(new[] { "  ZIP", zip.Text });
-        }
+        protected override OfferT Item => offer;
+        protected override DateTime Created => offer.created;
+        protected override void Get() => GetOfferT();
     }
 }
