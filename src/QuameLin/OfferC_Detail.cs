@@ -23,7 +23,7 @@ namespace QuameLin
         {
             comboProduct = AddCombo("PRODUCT CONCENTRATE:");
             comboPackaging = AddCombo("PACKAGING:");
-            AddCommonRows();
+            AddCommonRows("QUANTITY (kg):");
         }
 
         public void SetOfferC(OfferC offer, int favorite_state)

@@ -32,7 +32,7 @@ namespace QuameLin
             comboCategory = AddCombo("CATEGORY:");
             textAlcohol = AddText("ALCOHOL CONTENT (%):");
             checkSparkling = AddCheck("BASIC FOR SPARKLING:");
-            AddCommonRows();
+            AddCommonRows("QUANTITY (hl):");
             buttons.Controls.Add(checkFavorite);
             buttons.Controls.SetChildIndex(checkFavorite, 0);
             checkFavorite.Click += checkFavorite_Click;
