@@ -523,7 +523,7 @@ namespace ClientIO
                                     // last row built.
                                     currow = currow > j ? j : currow < 0 ? 0 : currow;
                                     if (dgw.CurrentRow != null)
-                                        dgw.Invoke(new Action(() => dgw.CurrentCell = dgw.Rows[currow].Cells[0]));
+                                        dgw.Invoke(new Action(() => dgw.CurrentCell = dgw.Rows[Math.Min(currow, dgw.Rows.Count - 1)].Cells[0]));
                                 }
                                 }
                             }
