@@ -131,7 +131,8 @@ namespace ClientIO
                         cmdp.CommandText =
                             "SELECT DISTINCT InquiryT.id,InquiryT.read_state, InquiryT.json FROM InquiryT " + where + " order by InquiryT.id desc ";
                         cmdp.Parameters.AddRange(parameters.ToArray());
-                        var odata = cmdp.ExecuteReader();
+                        using (var odata = cmdp.ExecuteReader())
+                        {
 
                         var flag = true;
                         bool two_chats = true;
@@ -230,7 +231,8 @@ namespace ClientIO
                                             "SELECT id,json FROM OfferT " +
                                             " where id_inquiry = " + lInquiryT.id + " " +
                                             " order by id desc ";
-                                        var odato = cmdo.ExecuteReader();
+                                        using (var odato = cmdo.ExecuteReader())
+                                        {
 
                                         while (odato.Read())
                                         {
@@ -304,6 +306,7 @@ namespace ClientIO
 
                                         }
                                         odato.Close();
+                                        }
                                     }
 
                                     // The grid is shown early, once, as soon as more than currow +
@@ -319,10 +322,11 @@ namespace ClientIO
                                         two_chats = true;
                                         inQuery = false;
                                         dgw.Invoke(new Action(() => dgw.Visible = true));
-                                        // j is the index of the last row built, starting at -1, so
-                                        // currow is clamped to [0, j]. For example, with a saved
-                                        // currow of 40 and 30 rows built, it becomes 29.
-                                        currow = currow > j ? j : currow < 0 ? 0 : currow;
+                                        // j is the index of the last row built, starting at -1, and
+                                        // rows held in rowsi are not in the grid yet, so currow is
+                                        // clamped to [0, j - rowsi.Count]. For example, with a saved
+                                        // currow of 40 and 30 plain rows flushed, it becomes 29.
+                                        currow = currow > j - rowsi.Count ? j - rowsi.Count : currow < 0 ? 0 : currow;
                                         if (dgw.CurrentRow != null) dgw.Invoke(new Action(() => dgw.CurrentCell = dgw.Rows[currow].Cells[0]));
                                     }
                                 }
@@ -338,6 +342,7 @@ namespace ClientIO
                             }
                         }
                         odata.Close();
+                        }
                         // Highlighted rows (bold or expired chats) go to the top of the grid, in
                         // query order and ahead of any rows already flushed early. The remaining
                         // plain rows are appended after them.
@@ -394,6 +399,10 @@ namespace ClientIO
                     // Reached when a row or scroll index falls outside [0, count] because the row
                     // count has changed. The load then ends without restoring the position.
                     return; //[0;count] modify count
+                }
+                catch (Exception ex)
+                {
+                    Console.WriteLine(ex.ToString());
                 }
                 finally
                 {
