@@ -96,9 +96,9 @@ namespace ClientIO
             }
             try
             {
-                // Both start at 0, so if the first margin has origin 0 and quantity range 0, no
-                // row has been added yet and the indexing below fails.
+                // Both start at 0; bFirstRow makes sure the first margin always starts a row.
                 int iFirter1 = 0;
+                bool bFirstRow = true;
                 int iFirter2 = 0;
                 int idx = 0;
 
@@ -121,7 +121,7 @@ namespace ClientIO
                         // A new row starts whenever the origin or quantity range differs from the
                         // previous margin. The margin and price-range id of that first record also
                         // fill the FLAG and CC cells.
-                        if (iFirter1 != o.id_origin || iFirter2 != o.id_quantity_range)
+                        if (bFirstRow || iFirter1 != o.id_origin || iFirter2 != o.id_quantity_range)
                         {
                             sO = objekty._ORIGIN.TryGetValue(o.id_origin, out Origin oo) ? oo.name : "";
                             // The lower bound is shown plus one, so more_than 10 with maximum 50
@@ -132,6 +132,7 @@ namespace ClientIO
 
                             iFirter1 = o.id_origin;
                             iFirter2 = o.id_quantity_range;
+                            bFirstRow = false;
                           
                             dgw.Rows.Add(
                                     o.id_origin,
