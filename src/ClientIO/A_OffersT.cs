@@ -302,7 +302,7 @@ namespace ClientIO
                                             {
                                                 DataGridViewRow newRow2 = new DataGridViewRow();
                                                 newRow2.CreateCells(dgw);
-                                                string LID = (string) drr["email"];
+                                                string LID = Convert.ToString(drr["email"]);
                                                 string LIDC = drr["ID"].ToString();
                                                 string JIRD = drr["id_client"].ToString();
 
