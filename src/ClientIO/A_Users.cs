@@ -189,8 +189,8 @@ namespace ClientIO
                 // the cell into a plain text cell.
                 if ((string)(Riadok.Cells[0].Tag) != "")
                 {
-                    Riadok.Cells[0].Value = new Util_State().GetPictureState("*");
-                    Riadok.Cells[0].ToolTipText = new Util_State().GetTootipState("*");
+                    Riadok.Cells[0].Value = new Util_State().GetPictureState((string)Riadok.Cells[0].Tag);
+                    Riadok.Cells[0].ToolTipText = new Util_State().GetTootipState((string)Riadok.Cells[0].Tag);
                 }
                 else
                 {
