@@ -573,6 +573,7 @@ namespace ClientIO
             {
                 // Sets the interrupt flag again so the caller can still see the interrupt.
                 Thread.CurrentThread.Interrupt();
+                return;
             }
             catch (ThreadAbortException ex)
             {
