@@ -400,8 +400,8 @@ namespace ClientIO
                             row.Cells[10].Style = style;
                         }
                         row.Cells[10].Tag = "BUTTON";
-                        // This sets column visibility from the worker thread without Invoke.
-                        dgw.Columns[10].Visible = true;
+                        // This sets column visibility on the UI thread through Invoke.
+                        dgw.Invoke(new Action(() => dgw.Columns[10].Visible = true));
                     }
                     rows.Add(row);
                 }
