@@ -492,7 +492,7 @@ namespace ClientIO
 
                         row.Cells[10].Tag = "BUTTON";
 
-                        dgw.Columns[10].Visible = true;
+                        dgw.Invoke(new Action(() => dgw.Columns[10].Visible = true));
                     }
 
                     rows.Add(row);
@@ -531,6 +531,7 @@ namespace ClientIO
             {
                 // Sets the interrupt flag again so the interruption is not lost.
                 Thread.CurrentThread.Interrupt();
+                return;
             }
             catch (ThreadAbortException)
             {
