@@ -23,8 +23,8 @@ namespace ClientIO
         public string Tag = "";
 
         /// <summary>
-        /// Shared by every instance and by the fill thread: the list call hands the thread a
-        /// snapshot, while the search call hands it the caller's own list.
+        /// Shared by every instance and by the fill thread: the list and search calls both hand
+        /// the thread a snapshot.
         /// </summary>
         public static List<GOffers> lxgoffers = null;
         /// <summary>
@@ -830,9 +830,9 @@ namespace ClientIO
 
                 Util_Tables.LoadLayoutDatagrid(dgw);
 
-                // The same list object as the caller's, not a copy. The fill thread reads it while
-                // it runs.
-                lxgoffers = xgoffers;
+                // A copy, so the fill thread does not enumerate the caller's list while that list
+                // is being changed.
+                lxgoffers = xgoffers.ToList();
 
                 ltread = new Thread(OffersWListAS);
                 ltread.Name = "myThread";
@@ -1010,9 +1010,9 @@ namespace ClientIO
             }
             catch (ThreadInterruptedException)
             {
-                // Only restores the interrupt flag. Unlike OffersWListA, it still reaches the
-                // final focus call afterwards.
+                // Restores the interrupt flag and, like OffersWListA, skips the final focus call.
                 Thread.CurrentThread.Interrupt();
+                return;
             }
             catch (ThreadAbortException)
             {
