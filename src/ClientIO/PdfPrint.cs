@@ -524,18 +524,18 @@ namespace ClientIO
 				// Each spos += follows the if on the same line and runs even when the cell is
 				// null. An empty cell leaves its column blank, and later columns stay aligned.
 				graph.DrawString(" " + row.Cells["ID"].Value.ToString(), font, XBrushes.Black, new XRect(leftMargin + lXpos, topMargin + lineInc, pdfPage.Width.Point, pdfPage.Height.Point), XStringFormats.TopLeft); spos += l[inc++];
-				// GetType() needs a non-null value. A cell that is not Boolean draws nothing, and
+				// An empty cell draws N. A cell that is not Boolean draws nothing, and
 				// its column still advances, because the spos += is outside the if.
-				if (row.Cells["SELLER"].Value.GetType().Name.Equals("Boolean"))
+				if (row.Cells["SELLER"].Value == null || row.Cells["SELLER"].Value.GetType().Name.Equals("Boolean"))
 					graph.DrawString((row.Cells["SELLER"].Value == null || !(bool)row.Cells["SELLER"].Value) ? " N" : " Y", font, XBrushes.Black, new XRect(leftMargin + lXpos + spos, topMargin + lineInc, pdfPage.Width.Point, pdfPage.Height.Point), XStringFormats.TopLeft); spos += l[inc++];
 
-				if (row.Cells["BUYER"].Value.GetType().Name.Equals("Boolean"))
+				if (row.Cells["BUYER"].Value == null || row.Cells["BUYER"].Value.GetType().Name.Equals("Boolean"))
 					graph.DrawString((row.Cells["BUYER"].Value == null || !(bool)row.Cells["BUYER"].Value) ? " N" : " Y", font, XBrushes.Black, new XRect(leftMargin + lXpos + spos, topMargin + lineInc, pdfPage.Width.Point, pdfPage.Height.Point), XStringFormats.TopLeft); spos += l[inc++];
 				if (row.Cells["E_MAIL"].Value != null) graph.DrawString(row.Cells["E_MAIL"].Value.ToString(), font, XBrushes.Black, new XRect(leftMargin + lXpos + spos, topMargin + lineInc, pdfPage.Width.Point, pdfPage.Height.Point), XStringFormats.TopLeft); spos += l[inc++];
 				if (row.Cells["NAME"].Value != null) graph.DrawString(row.Cells["NAME"].Value.ToString(), font, XBrushes.Black, new XRect(leftMargin + lXpos + spos, topMargin + lineInc, pdfPage.Width.Point, pdfPage.Height.Point), XStringFormats.TopLeft); spos += l[inc++];
 				if (row.Cells["PHONE"].Value != null) graph.DrawString(row.Cells["PHONE"].Value.ToString(), font, XBrushes.Black, new XRect(leftMargin + lXpos + spos, topMargin + lineInc, pdfPage.Width.Point, pdfPage.Height.Point), XStringFormats.TopLeft); spos += l[inc++];
 				if (row.Cells["Company_NAME"].Value != null) graph.DrawString(row.Cells["Company_NAME"].Value.ToString(), font, XBrushes.Black, new XRect(leftMargin + lXpos + spos, topMargin + lineInc, pdfPage.Width.Point, pdfPage.Height.Point), XStringFormats.TopLeft); spos += l[inc++];
-				if (row.Cells["ACTIVEuser"].Value.GetType().Name.Equals("Boolean"))
+				if (row.Cells["ACTIVEuser"].Value == null || row.Cells["ACTIVEuser"].Value.GetType().Name.Equals("Boolean"))
 					graph.DrawString((row.Cells["ACTIVEuser"].Value == null || !(bool)row.Cells["ACTIVEuser"].Value) ? "   N" : "   Y", font, XBrushes.Black, new XRect(leftMargin + lXpos + spos, topMargin + lineInc, pdfPage.Width.Point, pdfPage.Height.Point), XStringFormats.TopLeft); spos += l[inc++];
 			}
 		}
@@ -605,9 +605,9 @@ namespace ClientIO
 				if (row.Cells["CURRENCY2"].Value != null) graph.DrawString(row.Cells["CURRENCY2"].Value.ToString(), font, XBrushes.Black, new XRect(leftMargin + lXpos + spos, topMargin + lineInc, pdfPage.Width.Point, pdfPage.Height.Point), XStringFormats.TopLeft); spos += l[inc++];
 				if (row.Cells["PRICE0"].Value != null) graph.DrawString(row.Cells["PRICE0"].Value.ToString(), font, XBrushes.Black, new XRect(leftMargin + lXpos + spos, topMargin + lineInc, pdfPage.Width.Point, pdfPage.Height.Point), XStringFormats.TopLeft); spos += l[inc++];
 				if (row.Cells["ALCOHOL0"].Value != null) graph.DrawString(row.Cells["ALCOHOL0"].Value.ToString(), font, XBrushes.Black, new XRect(leftMargin + lXpos + spos, topMargin + lineInc, pdfPage.Width.Point, pdfPage.Height.Point), XStringFormats.TopLeft); spos += l[inc++];
-				if (row.Cells["ACTIVE"].Value.GetType().Name.Equals("Boolean"))
+				if (row.Cells["ACTIVE"].Value == null || row.Cells["ACTIVE"].Value.GetType().Name.Equals("Boolean"))
 					graph.DrawString((row.Cells["ACTIVE"].Value == null || !(bool)row.Cells["ACTIVE"].Value) ? "   N" : "   Y", font, XBrushes.Black, new XRect(leftMargin + lXpos + spos, topMargin + lineInc, pdfPage.Width.Point, pdfPage.Height.Point), XStringFormats.TopLeft); spos += l[inc++];
-				if (row.Cells["PUBLIC"].Value.GetType().Name.Equals("Boolean"))
+				if (row.Cells["PUBLIC"].Value == null || row.Cells["PUBLIC"].Value.GetType().Name.Equals("Boolean"))
 					graph.DrawString((row.Cells["PUBLIC"].Value == null || !(bool)row.Cells["PUBLIC"].Value) ? " N" : " Y", font, XBrushes.Black, new XRect(leftMargin + lXpos + spos, topMargin + lineInc, pdfPage.Width.Point, pdfPage.Height.Point), XStringFormats.TopLeft); spos += l[inc++];
 
 			}
@@ -676,9 +676,9 @@ namespace ClientIO
 				if (row.Cells["CURRENCY1"].Value != null) graph.DrawString(row.Cells["CURRENCY1"].Value.ToString(), font, XBrushes.Black, new XRect(leftMargin + lXpos + spos, topMargin + lineInc, pdfPage.Width.Point, pdfPage.Height.Point), XStringFormats.TopLeft); spos += l[inc++];
 				if (row.Cells["PRICE3"].Value != null) graph.DrawString(row.Cells["PRICE3"].Value.ToString(), font, XBrushes.Black, new XRect(leftMargin + lXpos + spos, topMargin + lineInc, pdfPage.Width.Point, pdfPage.Height.Point), XStringFormats.TopLeft); spos += l[inc++];
 				if (row.Cells["PRODUCT3"].Value != null) graph.DrawString(row.Cells["PRODUCT3"].Value.ToString(), font, XBrushes.Black, new XRect(leftMargin + lXpos + spos, topMargin + lineInc, pdfPage.Width.Point, pdfPage.Height.Point), XStringFormats.TopLeft); spos += l[inc++];
-				if (row.Cells["ACTIVE3"].Value.GetType().Name.Equals("Boolean"))
+				if (row.Cells["ACTIVE3"].Value == null || row.Cells["ACTIVE3"].Value.GetType().Name.Equals("Boolean"))
 					graph.DrawString((row.Cells["ACTIVE3"].Value == null || !(bool)row.Cells["ACTIVE3"].Value) ? "   N" : "   Y", font, XBrushes.Black, new XRect(leftMargin + lXpos + spos, topMargin + lineInc, pdfPage.Width.Point, pdfPage.Height.Point), XStringFormats.TopLeft); spos += l[inc++];
-				if (row.Cells["PUBLIC03"].Value.GetType().Name.Equals("Boolean"))
+				if (row.Cells["PUBLIC03"].Value == null || row.Cells["PUBLIC03"].Value.GetType().Name.Equals("Boolean"))
 					graph.DrawString((row.Cells["PUBLIC03"].Value == null || !(bool)row.Cells["PUBLIC03"].Value) ? " N" : " Y", font, XBrushes.Black, new XRect(leftMargin + lXpos + spos, topMargin + lineInc, pdfPage.Width.Point, pdfPage.Height.Point), XStringFormats.TopLeft); spos += l[inc++];
 			}
 		}
@@ -745,9 +745,9 @@ namespace ClientIO
 				if (row.Cells["CURRENCY0"].Value != null) graph.DrawString(row.Cells["CURRENCY0"].Value.ToString(), font, XBrushes.Black, new XRect(leftMargin + lXpos + spos, topMargin + lineInc, pdfPage.Width.Point, pdfPage.Height.Point), XStringFormats.TopLeft); spos += l[inc++];
 				if (row.Cells["PRICE2"].Value != null) graph.DrawString(row.Cells["PRICE2"].Value.ToString(), font, XBrushes.Black, new XRect(leftMargin + lXpos + spos, topMargin + lineInc, pdfPage.Width.Point, pdfPage.Height.Point), XStringFormats.TopLeft); spos += l[inc++];
 				if (row.Cells["ALCOHOL2"].Value != null) graph.DrawString(row.Cells["ALCOHOL2"].Value.ToString(), font, XBrushes.Black, new XRect(leftMargin + lXpos + spos, topMargin + lineInc, pdfPage.Width.Point, pdfPage.Height.Point), XStringFormats.TopLeft); spos += l[inc++];
-				if (row.Cells["ACTIVE2"].Value.GetType().Name.Equals("Boolean"))
+				if (row.Cells["ACTIVE2"].Value == null || row.Cells["ACTIVE2"].Value.GetType().Name.Equals("Boolean"))
 					graph.DrawString((row.Cells["ACTIVE2"].Value == null || !(bool)row.Cells["ACTIVE2"].Value) ? "   N" : "   Y", font, XBrushes.Black, new XRect(leftMargin + lXpos + spos, topMargin + lineInc, pdfPage.Width.Point, pdfPage.Height.Point), XStringFormats.TopLeft); spos += l[inc++];
-				if (row.Cells["PUBLIC02"].Value.GetType().Name.Equals("Boolean"))
+				if (row.Cells["PUBLIC02"].Value == null || row.Cells["PUBLIC02"].Value.GetType().Name.Equals("Boolean"))
 					graph.DrawString((row.Cells["PUBLIC02"].Value == null || !(bool)row.Cells["PUBLIC02"].Value) ? " N" : " Y", font, XBrushes.Black, new XRect(leftMargin + lXpos + spos, topMargin + lineInc, pdfPage.Width.Point, pdfPage.Height.Point), XStringFormats.TopLeft); spos += l[inc++];
 			}
 		}
@@ -965,9 +965,9 @@ namespace ClientIO
 				if (row.Cells["CURRENCY3"].Value != null) graph.DrawString(row.Cells["CURRENCY3"].Value.ToString(), font, XBrushes.Black, new XRect(leftMargin + lXpos + spos, topMargin + lineInc, pdfPage.Width.Point, pdfPage.Height.Point), XStringFormats.TopLeft); spos += l[inc++];
 				if (row.Cells["PRICE1"].Value != null) graph.DrawString(row.Cells["PRICE1"].Value.ToString(), font, XBrushes.Black, new XRect(leftMargin + lXpos + spos, topMargin + lineInc, pdfPage.Width.Point, pdfPage.Height.Point), XStringFormats.TopLeft); spos += l[inc++];
 				if (row.Cells["PRODUCT1"].Value != null) graph.DrawString(row.Cells["PRODUCT1"].Value.ToString(), font, XBrushes.Black, new XRect(leftMargin + lXpos + spos, topMargin + lineInc, pdfPage.Width.Point, pdfPage.Height.Point), XStringFormats.TopLeft); spos += l[inc++];
-				if (row.Cells["ACTIVE1"].Value.GetType().Name.Equals("Boolean"))
+				if (row.Cells["ACTIVE1"].Value == null || row.Cells["ACTIVE1"].Value.GetType().Name.Equals("Boolean"))
 					graph.DrawString((row.Cells["ACTIVE1"].Value == null || !(bool)row.Cells["ACTIVE1"].Value) ? "   N" : "   Y", font, XBrushes.Black, new XRect(leftMargin + lXpos + spos, topMargin + lineInc, pdfPage.Width.Point, pdfPage.Height.Point), XStringFormats.TopLeft); spos += l[inc++];
-				if (row.Cells["PUBLIC01"].Value.GetType().Name.Equals("Boolean"))
+				if (row.Cells["PUBLIC01"].Value == null || row.Cells["PUBLIC01"].Value.GetType().Name.Equals("Boolean"))
 					graph.DrawString((row.Cells["PUBLIC01"].Value == null || !(bool)row.Cells["PUBLIC01"].Value) ? " N" : " Y", font, XBrushes.Black, new XRect(leftMargin + lXpos + spos, topMargin + lineInc, pdfPage.Width.Point, pdfPage.Height.Point), XStringFormats.TopLeft); spos += l[inc++];
 
 			}
@@ -1193,19 +1193,27 @@ namespace ClientIO
 			}
 			catch (Exception ex)
 			{
-				// Only an exception whose message contains "already exists" leads to the replace
-				// prompt. Any other failure leaves the form open with nothing shown.
-				if (ex.Message.Contains("already exists"))
+				// Only an existing target leads to the replace prompt. Any other failure is
+				// shown in a message box and leaves the form open.
+				if (File.Exists(pathFile.Text + "\\" + textFile.Text))
 				{
 					MessageBoxButtons buttons = MessageBoxButtons.YesNo;
 					DialogResult dlgf = MessageBox.Show("File " + textFile.Text + " already exists.\n Do you want to replace it?", "Confirm save the file", buttons, MessageBoxIcon.Warning);
 					// Answering No leaves the form open, so another name or folder can be chosen.
 					if (dlgf == DialogResult.Yes)
 					{
-						File.Copy(lInitialDirectory + Fpref + (string)textFile.Tag, pathFile.Text + "\\" + textFile.Text, true);
-						Close();
+						try
+						{
+							File.Copy(lInitialDirectory + Fpref + (string)textFile.Tag, pathFile.Text + "\\" + textFile.Text, true);
+							Close();
+						}
+						catch (Exception ex2)
+						{
+							MessageBox.Show(ex2.Message);
+						}
 					}
 				}
+				else MessageBox.Show(ex.Message);
 			}
 		}
 
