@@ -39,11 +39,10 @@ namespace ClientIO
             InitializeComponent();
 
             var ss = DateTime.Now.ToString("d");
-            // Pick the date separator from the short date string: if the third character is a
-            // digit, the year comes first and the separator sits at index 4 ("2024-05-06" gives
-            // "-"), otherwise at index 2 ("06.05.2024" gives "."). This replaces the field
-            // initializer's value.
-            gs = char.IsDigit(ss[2]) ? ss[4].ToString() : ss[2].ToString(); 
+            // Pick the date separator from the short date string: it is the first character that
+            // is not a digit ("2024-05-06" gives "-", "06.05.2024" gives ".", "5/6/2024" gives
+            // "/"). This replaces the field initializer's value.
+            gs = ss.First(c => !char.IsDigit(c)).ToString(); 
         }
 
         private void UserControlCockpit_Load(object sender, EventArgs e)
