@@ -688,10 +688,10 @@ namespace ClientIO
                             QuameLin.DateTimeUtc.margin = DateTimeOffset.Parse(SQLreader["VALUE"].ToString()).DateTime;
                             break;
                         case ("UTC.NEWSLETTER"):
-                            QuameLin.DateTimeUtc.margin = DateTimeOffset.Parse(SQLreader["VALUE"].ToString()).DateTime;
+                            QuameLin.DateTimeUtc.newsletter = DateTimeOffset.Parse(SQLreader["VALUE"].ToString()).DateTime;
                             break;
                         case ("UTC.NOTIFICATION"):
-                            QuameLin.DateTimeUtc.margin = DateTimeOffset.Parse(SQLreader["VALUE"].ToString()).DateTime;
+                            QuameLin.DateTimeUtc.notifikation = DateTimeOffset.Parse(SQLreader["VALUE"].ToString()).DateTime;
                             break;
                         case ("UTC.LOADING"):
                             QuameLin.DateTimeUtc.loading = DateTimeOffset.Parse(SQLreader["VALUE"].ToString()).DateTime;
