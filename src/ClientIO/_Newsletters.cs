@@ -25,7 +25,8 @@ namespace ClientIO
             if (ProgramCONNECTED)
             {
                 // Read before any request so each server entry can be matched against files
-                // already downloaded; throws if the Pdf folder is missing.
+                // already downloaded; the Pdf folder is created first if it is missing.
+                Directory.CreateDirectory(ProgramPathName.Path + "Pdf");
                 string[] lPdfFiles = Directory.GetFiles(ProgramPathName.Path+ "Pdf\\", "*.*");
                 lvw.Items.Clear();
                 if (NetworkInterface.GetIsNetworkAvailable() == true)
@@ -110,11 +111,12 @@ namespace ClientIO
 
         /// <summary>
         /// Opens the selected newsletter, downloading it first when its Tag is empty; needs one
-        /// selected item and a numeric first column.
+        /// selected item and, for a download, a numeric first column.
         /// </summary>
         public void Show(ListView lvw)
         {
-               int lcreated = Int32.Parse(lvw.SelectedItems[0].Text);
+               int lcreated;
+               Int32.TryParse(lvw.SelectedItems[0].Text, out lcreated);
                string filename = lvw.SelectedItems[0].SubItems[1].Text;
                string lfile = lvw.SelectedItems[0].Tag.ToString();
                string lPdfFolder = Path.GetFullPath(ProgramPathName.Path + "Pdf");
