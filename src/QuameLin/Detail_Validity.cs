@@ -82,6 +82,11 @@ namespace QuameLin
         monthCalendarvalid_until.SelectionStart = DateTime.Now.AddDays(10);
         monthCalendarvalid_until.SelectionEnd = DateTime.Now.AddDays(10);
       }
+      else if (DateTime.ParseExact(textvalid_until.Text, "dd.MM.yyyy", null) > monthCalendarvalid_until.MaxDate)
+      {
+        monthCalendarvalid_until.SelectionStart = monthCalendarvalid_until.MaxDate;
+        monthCalendarvalid_until.SelectionEnd = monthCalendarvalid_until.MaxDate;
+      }
       else
       {
         monthCalendarvalid_until.SelectionStart = DateTime.ParseExact(textvalid_until.Text, "dd.MM.yyyy", null);
