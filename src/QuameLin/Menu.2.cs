@@ -167,7 +167,7 @@ namespace QuameLin
         // 2---------------------------------------------------------------------------------------------
         private void checkOMO02_CheckedChanged(object sender, EventArgs e)
         {
-            Rerfresh_dataGridView(3);
+            Rerfresh_dataGridView(2);
         }
 
         // 6---------------------------------------------------------------------------------------------
@@ -529,7 +529,8 @@ namespace QuameLin
                     Boolean IsSelect = true;
                     // Moves the current cell to the first column before the checkbox values are
                     // rewritten.
-                    dataGrid.CurrentCell = dataGrid.Rows[dataGrid.CurrentRow.Index].Cells[0];
+                    if (dataGrid.CurrentRow != null)
+                        dataGrid.CurrentCell = dataGrid.Rows[dataGrid.CurrentRow.Index].Cells[0];
                     foreach (DataGridViewRow row in dataGrid.Rows)
                     {
                         if (row.Cells[dataGrid.ColumnCount - 1].GetType() == typeof(DataGridViewCheckBoxCell))
@@ -625,7 +626,8 @@ namespace QuameLin
                 if (dataGrid.Columns[e.ColumnIndex].Name == "SELECT")
                 {
                     Boolean IsSelect = true;
-                    dataGrid.CurrentCell = dataGrid.Rows[dataGrid.CurrentRow.Index].Cells[0];
+                    if (dataGrid.CurrentRow != null)
+                        dataGrid.CurrentCell = dataGrid.Rows[dataGrid.CurrentRow.Index].Cells[0];
                     foreach (DataGridViewRow row in dataGrid.Rows)
                     {
                         if (row.Cells[dataGrid.ColumnCount - 1].GetType() == typeof(DataGridViewCheckBoxCell))
