@@ -772,6 +772,7 @@ namespace QuameLin
             this.textoldpassword.Name = "textoldpassword";
             this.textoldpassword.Size = new System.Drawing.Size(364, 20);
             this.textoldpassword.TabIndex = 14;
+            this.textoldpassword.UseSystemPasswordChar = true;
             // 
             // textac_no
             // 
@@ -876,6 +877,7 @@ namespace QuameLin
             this.textpasswordconfirm.Name = "textpasswordconfirm";
             this.textpasswordconfirm.Size = new System.Drawing.Size(364, 20);
             this.textpasswordconfirm.TabIndex = 7;
+            this.textpasswordconfirm.UseSystemPasswordChar = true;
             this.textpasswordconfirm.KeyUp += new System.Windows.Forms.KeyEventHandler(this.textpassword_KeyUp);
             // 
             // label11
@@ -893,6 +895,7 @@ namespace QuameLin
             this.textpassword.Name = "textpassword";
             this.textpassword.Size = new System.Drawing.Size(364, 20);
             this.textpassword.TabIndex = 6;
+            this.textpassword.UseSystemPasswordChar = true;
             this.textpassword.KeyUp += new System.Windows.Forms.KeyEventHandler(this.textpassword_KeyUp);
             // 
             // label10
@@ -2128,7 +2131,7 @@ namespace QuameLin
             this.dataGridView0.MultiSelect = false;
             this.dataGridView0.Name = "dataGridView0";
             this.dataGridView0.RowHeadersVisible = false;
-            this.dataGridView0.ScrollBars = System.Windows.Forms.ScrollBars.None;
+            this.dataGridView0.ScrollBars = System.Windows.Forms.ScrollBars.Both;
             this.dataGridView0.SelectionMode = System.Windows.Forms.DataGridViewSelectionMode.FullRowSelect;
             this.dataGridView0.Size = new System.Drawing.Size(909, 434);
             this.dataGridView0.TabIndex = 0;
