@@ -209,14 +209,21 @@ namespace QuameLin
                         // so records after it are not sent, while earlier ones stay hidden.
                         if (Program.CONNECTED)
                         {
-                            ObjectUpdate ou = new ObjectUpdate("RequestW", r);
-                            C_ObjectUpdate<StructuriesObjects.RequestW> var = new C_ObjectUpdate<StructuriesObjects.RequestW>();
-                            ObjectResponse<StructuriesObjects.RequestW> erzf = var.ObjectUpdate(ou);
-                            if (erzf.result)
+                            try
                             {
-                                // The grid for this tab is reloaded after each accepted update,
-                                // not just once at the end.
-                                Rerfresh_dataGridView(tab);
+                                ObjectUpdate ou = new ObjectUpdate("RequestW", r);
+                                C_ObjectUpdate<StructuriesObjects.RequestW> var = new C_ObjectUpdate<StructuriesObjects.RequestW>();
+                                ObjectResponse<StructuriesObjects.RequestW> erzf = var.ObjectUpdate(ou);
+                                if (erzf.result)
+                                {
+                                    // The grid for this tab is reloaded after each accepted update,
+                                    // not just once at the end.
+                                    Rerfresh_dataGridView(tab);
+                                }
+                            }
+                            catch (WebException webEx)
+                            {
+                                Exeptions.Msg("Error Server IO   " , webEx);
                             }
                         }
                         else
@@ -265,12 +272,19 @@ namespace QuameLin
 
                         if (Program.CONNECTED)
                         {
-                            ObjectUpdate ou = new ObjectUpdate("RequestC", r);
-                            C_ObjectUpdate<StructuriesObjects.RequestC> var = new C_ObjectUpdate<StructuriesObjects.RequestC>();
-                            ObjectResponse<StructuriesObjects.RequestC> erzf = var.ObjectUpdate(ou);
-                            if (erzf.result)
+                            try
                             {
-                                Rerfresh_dataGridView(tab);
+                                ObjectUpdate ou = new ObjectUpdate("RequestC", r);
+                                C_ObjectUpdate<StructuriesObjects.RequestC> var = new C_ObjectUpdate<StructuriesObjects.RequestC>();
+                                ObjectResponse<StructuriesObjects.RequestC> erzf = var.ObjectUpdate(ou);
+                                if (erzf.result)
+                                {
+                                    Rerfresh_dataGridView(tab);
+                                }
+                            }
+                            catch (WebException webEx)
+                            {
+                                Exeptions.Msg("Error Server IO   " , webEx);
                             }
                         }
                         else
@@ -584,12 +598,19 @@ namespace QuameLin
 
                         if (Program.CONNECTED)
                         {
-                            ObjectUpdate ou = new ObjectUpdate("OfferW", r);
-                            C_ObjectUpdate<StructuriesObjects.OfferW> var = new C_ObjectUpdate<StructuriesObjects.OfferW>();
-                            ObjectResponse<StructuriesObjects.OfferW> erzf = var.ObjectUpdate(ou);
-                            if (erzf.result)
+                            try
                             {
-                                Rerfresh_dataGridView(tab);
+                                ObjectUpdate ou = new ObjectUpdate("OfferW", r);
+                                C_ObjectUpdate<StructuriesObjects.OfferW> var = new C_ObjectUpdate<StructuriesObjects.OfferW>();
+                                ObjectResponse<StructuriesObjects.OfferW> erzf = var.ObjectUpdate(ou);
+                                if (erzf.result)
+                                {
+                                    Rerfresh_dataGridView(tab);
+                                }
+                            }
+                            catch (WebException webEx)
+                            {
+                                Exeptions.Msg("Error Server IO   " , webEx);
                             }
                         }
                         else
@@ -638,12 +659,19 @@ namespace QuameLin
 
                         if (Program.CONNECTED)
                         {
-                            ObjectUpdate ou = new ObjectUpdate("OfferC", r);
-                            C_ObjectUpdate<StructuriesObjects.OfferC> var = new C_ObjectUpdate<StructuriesObjects.OfferC>();
-                            ObjectResponse<StructuriesObjects.OfferC> erzf = var.ObjectUpdate(ou);
-                            if (erzf.result)
+                            try
                             {
-                                Rerfresh_dataGridView(tab);
+                                ObjectUpdate ou = new ObjectUpdate("OfferC", r);
+                                C_ObjectUpdate<StructuriesObjects.OfferC> var = new C_ObjectUpdate<StructuriesObjects.OfferC>();
+                                ObjectResponse<StructuriesObjects.OfferC> erzf = var.ObjectUpdate(ou);
+                                if (erzf.result)
+                                {
+                                    Rerfresh_dataGridView(tab);
+                                }
+                            }
+                            catch (WebException webEx)
+                            {
+                                Exeptions.Msg("Error Server IO   " , webEx);
                             }
                         }
                         else
