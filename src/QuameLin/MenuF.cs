@@ -635,7 +635,7 @@ namespace QuameLin
                 OfferW_Detail offersW_Detail = new OfferW_Detail();
                 // This reads column 0 of the clicked row as the offer id and uses it only in the
                 // window title.
-                string id_offerW = GB0.Rows[e.RowIndex].Cells[0].Value.ToString();
+                string id_offerW = Convert.ToString(GB0.Rows[e.RowIndex].Cells[0].Value);
                 offersW_Detail.Text = "YOUR OFFER ID:" + id_offerW;
                 offersW_Detail.ShowDialog((IWin32Window)this);
                 offersW_Detail.Dispose();
