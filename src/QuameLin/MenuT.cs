@@ -151,7 +151,7 @@ namespace QuameLin
                 // is selected.
                 SetCombo((ts == 0) ? comboO_KOT : comboI_KOT, _TRANSPORT_TYPE);
 
-                cmd.Dispose();
+                rdr1.Close();
 
                 //_DZD_SOURCE_COUNTRY
                 _COUNTRYS.Clear();
@@ -168,7 +168,7 @@ namespace QuameLin
                 }
                 _COUNTRYS.Sort();
                 SetCombo((ts == 0) ? comboO_ContryS : comboI_ContryS, _COUNTRYS);
-                cmd.Dispose();
+                rdr1.Close();
 
                 //_DZD_DESTINATION_COUNTRY
                 _COUNTRYD.Clear();
@@ -304,6 +304,7 @@ namespace QuameLin
         }
         private void MenuTransport_Shown(object sender, EventArgs e)
         {
+            if (ltread[tabTransport.SelectedIndex] != null && ltread[tabTransport.SelectedIndex].IsAlive) return;
             ComboSelect();
             tabTransport_SelectedIndexChanged(tabTransport, null);
         }
@@ -520,7 +521,8 @@ namespace QuameLin
                     bool t = true;
                     // Moving the current cell to column 0 takes focus off the check-box column
                     // before its values are set.
-                    go.CurrentCell = go.Rows[go.CurrentRow.Index].Cells[0];
+                    if (go.CurrentRow != null)
+                        go.CurrentCell = go.Rows[go.CurrentRow.Index].Cells[0];
                     // The first row with a check box sets the state for all rows: if it is
                     // checked, every box is cleared, otherwise every box is checked. The cast
                     // needs that value to be already set.
@@ -610,7 +612,8 @@ namespace QuameLin
                 if (go.Columns[e.ColumnIndex].Name == "SELECT")
                 {
                     bool t = true;
-                    go.CurrentCell = go.Rows[go.CurrentRow.Index].Cells[0];
+                    if (go.CurrentRow != null)
+                        go.CurrentCell = go.Rows[go.CurrentRow.Index].Cells[0];
                     foreach (DataGridViewRow r in go.Rows)
                         if (r.Cells[go.ColumnCount - 1].GetType() == typeof(DataGridViewCheckBoxCell))  //* Column
                         {
