@@ -28,6 +28,7 @@ namespace ServerIO
                 byte[] encrypted;
 
                 myAes.Key = key;
+                iv = GenRandB(length16);
                 myAes.IV = iv;
 
                 MemoryStream msEncrypt = new MemoryStream();
