@@ -104,7 +104,7 @@ namespace ServerIO
                 string parametr1 = "";
                 if (parameter_name1 != "") parametr1 = "&" + parameter_name1 + "=" + parameter_value1;
 
-                string con = (https ? "https:" : "http:") + ProgramPathWeb.Path + ProgramPathWeb.Database + r.GetType().Name + ".php?session_id=" + SessionID.session_id + "&" + parameter_name + "=" + parameter_value + parametr1;
+                string con = (ProgramProp.Https ? "https:" : "http:") + ProgramPathWeb.Path + ProgramPathWeb.Database + r.GetType().Name + ".php?session_id=" + SessionID.session_id + "&" + parameter_name + "=" + parameter_value + parametr1;
 
                 WebRequest request = WebRequest.Create(con);
                 request.Method = "POST";
