@@ -425,10 +425,11 @@ namespace ClientIO
                                                     start2 = true;
                                                 isstart = false;
                                                 dgw.Invoke(new Action(() => dgw.Visible = true));
-                                                // currow is clamped to the range 0..rowNumber so
-                                                // Rows[currow] stays in range. For example, with the
-                                                // saved row at 40 and only 30 rows counted, the
-                                                // selection goes to row 30.
+                                                // currow is clamped to the range 0..rowNumber. For
+                                                // example, with the saved row at 40 and only 30 rows
+                                                // counted, the selection goes to row 30. rowNumber
+                                                // also counts the rows held in rowsi, so the index
+                                                // is kept within the rows already in the grid.
                                                 currow = currow > rowNumber
                                                     ? rowNumber
                                                     : currow < 0
@@ -436,7 +437,7 @@ namespace ClientIO
                                                         : currow;
                                                 if (dgw.CurrentRow != null)
                                                     dgw.Invoke(new Action(() => dgw.CurrentCell =
-                                                                         dgw.Rows[currow].Cells[0]));
+                                                                         dgw.Rows[Math.Min(currow, dgw.Rows.Count - 1)].Cells[0]));
                                             }
                                     }
                                 }

@@ -282,7 +282,7 @@ namespace ClientIO
                                             // takes that order's closed flag.
                                             if (!resp1.Equals("")) lopen1 = rdr2.GetBoolean(rdr2.GetOrdinal("ofc"));
                                             string s2 = (string)rdr2["json"];
-                                            string s4 = (string)rdr2["email"];
+                                            string s4 = Convert.ToString(rdr2["email"]);
                                             string s15 = rdr2["id_client"].ToString();
                                             Chat cchat = JsonConvert.DeserializeObject<Chat>(s2);
                                             bool lot1c = false;
@@ -396,7 +396,7 @@ namespace ClientIO
                                         // the last row index.
                                         currow = currow > ValueT ? ValueT : currow < 0 ? 0 : currow;
                                         if (dgw.CurrentRow != null)
-                                            dgw.Invoke(new Action(() => dgw.CurrentCell = dgw.Rows[currow].Cells[0]));
+                                            dgw.Invoke(new Action(() => dgw.CurrentCell = dgw.Rows[Math.Min(currow, dgw.Rows.Count - 1)].Cells[0]));
                                     }
                                 }
                             }
