@@ -444,7 +444,7 @@ namespace ClientIO
             {
                 Console.WriteLine(ex.ToString());
             }
-            catch (ThreadInterruptedException) { Thread.CurrentThread.Interrupt(); }
+            catch (ThreadInterruptedException) { Thread.CurrentThread.Interrupt(); return; }
             catch (ThreadAbortException) { return; }
             catch (ArgumentOutOfRangeException) { return; }
             finally

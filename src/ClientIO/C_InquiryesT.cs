@@ -426,6 +426,7 @@ namespace ClientIO
             catch (ThreadInterruptedException)
             {
                 Thread.CurrentThread.Interrupt();
+                return;
             }
             catch (ThreadAbortException)
             {

@@ -546,7 +546,8 @@ namespace ClientIO
       }
       catch (System.Threading.ThreadInterruptedException)
       {
-        System.Threading.Thread.CurrentThread.Interrupt();
+        // The interrupt flag is not set again, since the Invoke in finally would throw on it.
+        return;
       }
       catch (System.Threading.ThreadAbortException)
       {

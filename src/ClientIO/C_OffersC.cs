@@ -536,6 +536,7 @@ namespace ClientIO
             {
                  // The interrupt flag is set again so code further up can still see it.
                  Thread.CurrentThread.Interrupt();
+                 return;
             }
             catch (ThreadAbortException e)
             {
