@@ -93,6 +93,13 @@ namespace QuameLin.Tests
                 Assert.Equal(until.ToString("dd.MM.yyyy"), Field<TextBox>(d, "textValidUntil").Text);
             });
             Assert.Equal(until, Local<OfferC>(conc).valid_until.Date);
+            // A validity beyond the calendar's last day (60 days on) opens on that last day.
+            int far = OfferListTests.CreateWine(1, true, 90);
+            Detail<OfferW_Detail>(m, 0, far, d => OnDialog<Detail_Validity>(() => Click(d, "VALIDITY"), v =>
+            {
+                MonthCalendar calendar = Field<MonthCalendar>(v, "monthCalendarvalid_until");
+                Assert.Equal(calendar.MaxDate.Date, calendar.SelectionStart.Date);
+            }));
 
             // HIDE / PUBLIC on the selected own row, then DELETE SELECTED.
             Field<TabControl>(m, "tabcontrol1").SelectedIndex = 0;
