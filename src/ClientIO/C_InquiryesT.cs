@@ -16,7 +16,7 @@ namespace ClientIO
 {
     /// <summary>
     /// Builds the transport-inquiry grid in two stages: this method queries and fills the offer
-    /// list on the calling thread, then xyz adds the rows on a background thread and marshals each
+    /// list on the calling thread, then C_InquiryesTransportCListA adds the rows on a background thread and marshals each
     /// grid change back through Invoke.
     /// </summary>
     public class C_InquiryesT
@@ -41,7 +41,7 @@ namespace ClientIO
             if (dgw.FirstDisplayedScrollingRowIndex.Equals(-1)) lFirstDisplayedScrollingRowIndex = 0;
             else lFirstDisplayedScrollingRowIndex = dgw.FirstDisplayedScrollingRowIndex;
 
-            // The selected row index is kept in a static field so that xyz can select the same row
+            // The selected row index is kept in a static field so that C_InquiryesTransportCListA can select the same row
             // again after the reload.
             currow = 0;
             try
@@ -255,7 +255,7 @@ namespace ClientIO
             // The list is handed to the worker through a static field, so running two loads at the
             // same time would share it.
             lxgTRansport = xgTRansport;
-            ltread = new Thread(xyz) { Name = "myThread", IsBackground = true };
+            ltread = new Thread(C_InquiryesTransportCListA) { Name = "myThread", IsBackground = true };
             ltread.Start(dgw);
 
         }
@@ -264,7 +264,7 @@ namespace ClientIO
         /// Worker thread body. Row objects are built off the UI thread, and every call that changes
         /// the grid goes through Invoke.
         /// </summary>
-        public static void xyz(object ldgw)
+        public static void C_InquiryesTransportCListA(object ldgw)
         {
             List<DataGridViewRow> rows = new List<DataGridViewRow>();
             DataGridView dgw = (DataGridView)ldgw;

@@ -292,14 +292,14 @@ namespace ClientIO
             else
             {
                 dgw.Rows.Clear();
-                // The grid stays hidden until xyz has built enough rows to show the remembered
+                // The grid stays hidden until C_OffersCListA has built enough rows to show the remembered
                 // current row.
                 dgw.Visible = false; 
 
                 MyId = "0";
                 if (SessionID.user != null) MyId = SessionID.user.id.ToString();
 
-                // Columns follow the property order of GOffersC. xyz copies values by the same
+                // Columns follow the property order of GOffersC. C_OffersCListA copies values by the same
                 // order and reads cells by position, so the two must stay in step.
                 foreach (var prop in typeof(GOffersC).GetProperties())
                 {
@@ -335,7 +335,7 @@ namespace ClientIO
                 // The row-building thread reads the list through this static field. It is not
                 // passed to the thread directly.
                 lxgConcentrate = xgConcentrate;
-                ltread = new Thread(xyz);
+                ltread = new Thread(C_OffersCListA);
                 ltread.Name = "myThread";
                 ltread.IsBackground = true;
                 ltread.Start (dgw);
@@ -347,7 +347,7 @@ namespace ClientIO
         /// Runs on a background thread. Every change to the grid goes through Invoke, and the rows
         /// are built off-screen first.
         /// </summary>
-        public static void xyz(object ldgw)
+        public static void C_OffersCListA(object ldgw)
         {
             List<DataGridViewRow> rows = new List<DataGridViewRow>();
             DataGridView dgw = (DataGridView)ldgw;

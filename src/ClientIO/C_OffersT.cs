@@ -285,7 +285,7 @@ namespace ClientIO
                 MyId = ServerIO.SessionID.user.id.ToString();
 
             // Adds one text column per GTransportOffer property after status column 0. Cell
-            // indexes in xyz rely on this property order.
+            // indexes in C_OffersTransportCListA rely on this property order.
             foreach (PropertyInfo proporty in typeof(GTransportOffer).GetProperties())
             {
                 dgw.Columns.Add(proporty.Name, proporty.Name);
@@ -327,7 +327,7 @@ namespace ClientIO
             // starts.
             lxgTRansport = xgTRansport;
 
-            ltread = new Thread(new ParameterizedThreadStart(xyz));
+            ltread = new Thread(new ParameterizedThreadStart(C_OffersTransportCListA));
             ltread.Name = "myThread";
             // Background thread, so it does not keep the process alive after the form closes.
             ltread.IsBackground = true;
@@ -339,7 +339,7 @@ namespace ClientIO
         /// Worker thread body: builds the grid rows off the UI thread and adds them to the grid
         /// through Invoke.
         /// </summary>
-        public static void xyz(object ldgw)
+        public static void C_OffersTransportCListA(object ldgw)
         {
             List<DataGridViewRow> rows = new List<DataGridViewRow>();
             DataGridView dgw = (DataGridView)ldgw;
