@@ -66,7 +66,7 @@ namespace ClientIO
                 catch (NullReferenceException ex)
                 {
                 }
-                dgw.Tag = (object)"";
+                dgw.Tag = "";
                 // Columns are rebuilt on every load. The status image column is added first, so it
                 // is always index 0 and the GRequestsC property columns start at index 1.
                 dgw.Columns.Clear();
@@ -79,7 +79,7 @@ namespace ClientIO
                     imageColumn.ToolTipText = "Status";
                     dgw.Columns.Add((DataGridViewColumn)imageColumn);
                 }
-                dgw.DataSource = (object)null;
+                dgw.DataSource = null;
                 // The caller's list is filled in place, and the background thread later reads it
                 // through lxgrequestsc.
                 xgrequestsc.Clear();
@@ -107,7 +107,7 @@ namespace ClientIO
                     str4 += " AND ( requestc.my = 0 ) ";
                 // Origin 100 is treated as "all origins" here and adds no filter. Ids 0 or below
                 // also mean no filter.
-                if ((int)cmbOrigin.SelectedValue > 0 && !cmbOrigin.SelectedValue.Equals((object)100))
+                if ((int)cmbOrigin.SelectedValue > 0 && !cmbOrigin.SelectedValue.Equals(100))
                 {
                     Origin origin1;
                     // Choosing EU matches the EU id itself plus every origin flagged eu. Example:
@@ -220,7 +220,7 @@ namespace ClientIO
                         // A quantity of 0 shows blank. Otherwise the number gets thousands
                         // separators, for example 12500 shows as "12,500" under the current
                         // culture.
-                        string str13 = requestC.quantity == 0 ? "" : string.Format("{0:0,0}", (object)requestC.quantity);
+                        string str13 = requestC.quantity == 0 ? "" : string.Format("{0:0,0}", requestC.quantity);
                         bool bChatOld = false;
                         bool bChatExpiration = false;
                         bool? sAction = new bool?(false);
@@ -363,9 +363,9 @@ namespace ClientIO
                     column.Width = numArray[index++];
                 }
                 dgw.Columns["SELECT"].SortMode = DataGridViewColumnSortMode.NotSortable;
-                dgw.Columns["MWNS"].HeaderCell.Value = (object)"*MWNS";
-                dgw.Columns["V"].HeaderCell.Value = (object)"VALIDITY";
-                dgw.Columns["QUANTITY"].HeaderCell.Value = (object)"QUANTITY_KG";
+                dgw.Columns["MWNS"].HeaderCell.Value = "*MWNS";
+                dgw.Columns["V"].HeaderCell.Value = "VALIDITY";
+                dgw.Columns["QUANTITY"].HeaderCell.Value = "QUANTITY_KG";
                 dgw.Columns[1].Visible = false;
                 dgw.Columns["PRICE"].DefaultCellStyle.Format = "N2";
                 Util_Tables.LoadLayoutDatagrid(dgw);
@@ -375,7 +375,7 @@ namespace ClientIO
                 ltread = new Thread(new ParameterizedThreadStart(RequestsCListA));
                 ltread.Name = "myThread";
                 ltread.IsBackground = true;
-                ltread.Start((object)dgw);
+                ltread.Start(dgw);
             }
         }
 
@@ -393,10 +393,10 @@ namespace ClientIO
                 {
                     DataGridViewRow dataGridViewRow = new DataGridViewRow();
                     dataGridViewRow.CreateCells((DataGridView)ldgw);
-                    dataGridViewRow.Cells[0].Value = (object)null;
+                    dataGridViewRow.Cells[0].Value = null;
                     int num = 1;
                     foreach (PropertyInfo property in xgrequestsC.GetType().GetProperties())
-                        dataGridViewRow.Cells[num++].Value = property.GetValue((object)xgrequestsC, (object[])null);
+                        dataGridViewRow.Cells[num++].Value = property.GetValue(xgrequestsC, null);
                     try
                     {
                         // The first batch is shown once more than max(currow, 25) rows are ready.
@@ -421,13 +421,13 @@ namespace ClientIO
                     // An empty read state gets a blank text cell instead of an image.
                     if (dataGridViewRow.Cells[1].Value != "")
                     {
-                        dataGridViewRow.Cells[0].Value = (object)new Util_State().GetPictureState(dataGridViewRow.Cells[1].Value.ToString());
+                        dataGridViewRow.Cells[0].Value = new Util_State().GetPictureState(dataGridViewRow.Cells[1].Value.ToString());
                         dataGridViewRow.Cells[0].ToolTipText = new Util_State().GetTootipState(dataGridViewRow.Cells[1].Value.ToString());
                     }
                     else
                     {
                         DataGridViewTextBoxCell textBoxCell = new DataGridViewTextBoxCell();
-                        textBoxCell.Value = (object)"";
+                        textBoxCell.Value = "";
                         GridCell.Set(dataGridViewRow.Cells, 0, (DataGridViewCell)textBoxCell);
                     }
                     // Cell 2 is MWNS. A null value gets a blank cell, otherwise a read-only
@@ -435,7 +435,7 @@ namespace ClientIO
                     if (dataGridViewRow.Cells[2].Value == null)
                     {
                         DataGridViewTextBoxCell textBoxCell = new DataGridViewTextBoxCell();
-                        textBoxCell.Value = (object)"";
+                        textBoxCell.Value = "";
                         dataGridViewRow.Cells[2].ReadOnly = true;
                         GridCell.Set(dataGridViewRow.Cells, 2, (DataGridViewCell)textBoxCell);
                     }
@@ -454,9 +454,9 @@ namespace ClientIO
                         str = Util_Tables.GetField(" id FROM  offerc WHERE active = 1 and id_inquiry = " + dataGridViewRow.Cells[3].Value.ToString());
                     if (dataGridViewRow.Cells[dgw.ColumnCount - 1].Value == null)
                     {
-                        dataGridViewRow.Tag = (object)"";
+                        dataGridViewRow.Tag = "";
                         DataGridViewTextBoxCell textBoxCell = new DataGridViewTextBoxCell();
-                        textBoxCell.Value = (object)"";
+                        textBoxCell.Value = "";
                         GridCell.Set(dataGridViewRow.Cells, dgw.ColumnCount - 1, (DataGridViewCell)textBoxCell);
                         dataGridViewRow.Cells[dgw.ColumnCount - 1].ReadOnly = true;
                         dataGridViewRow.Cells[dgw.ColumnCount - 4].ReadOnly = true;
@@ -464,9 +464,9 @@ namespace ClientIO
                     else
                     {
                         // Tag "M" marks my own rows, where only SELECT can be edited.
-                        dataGridViewRow.Tag = (object)"M";
+                        dataGridViewRow.Tag = "M";
                         DataGridViewCheckBoxCell checkBoxCell1 = new DataGridViewCheckBoxCell();
-                        checkBoxCell1.Value = (object)false;
+                        checkBoxCell1.Value = false;
                         GridCell.Set(dataGridViewRow.Cells, dgw.ColumnCount - 1, (DataGridViewCell)checkBoxCell1);
                         dataGridViewRow.Cells[dgw.ColumnCount - 1].ReadOnly = false;
                         dataGridViewRow.Cells[dgw.ColumnCount - 1].Style.Alignment = DataGridViewContentAlignment.MiddleCenter;
@@ -476,7 +476,7 @@ namespace ClientIO
                         dataGridViewRow.Cells[dgw.ColumnCount - 3].ReadOnly = true;
                         dataGridViewRow.Cells[dgw.ColumnCount - 3].Style.Alignment = DataGridViewContentAlignment.MiddleCenter;
                         DataGridViewCheckBoxCell checkBoxCell3 = new DataGridViewCheckBoxCell();
-                        checkBoxCell3.Value = (object)(str != "");
+                        checkBoxCell3.Value = str != "";
                         GridCell.Set(dataGridViewRow.Cells, dgw.ColumnCount - 4, (DataGridViewCell)checkBoxCell3);
                         dataGridViewRow.Cells[dgw.ColumnCount - 4].ReadOnly = true;
                         dataGridViewRow.Cells[dgw.ColumnCount - 4].Style.Alignment = DataGridViewContentAlignment.MiddleCenter;
@@ -496,22 +496,22 @@ namespace ClientIO
                     C_InquiryesC.MyIdC = ServerIO.SessionID.user == null ? "-1" : ServerIO.SessionID.user.id.ToString();
                     // A CHAT button is added only when this user has a type-2 chat for the
                     // inquiry.
-                    int count = Util_Tables.GetCount("Chat", "Chat WHERE ( type = 2 and id_client = " + C_InquiryesC.MyIdC + " and id_request = " + (object)dataGridViewRow.Cells[3].Value + " ) ");
+                    int count = Util_Tables.GetCount("Chat", "Chat WHERE ( type = 2 and id_client = " + C_InquiryesC.MyIdC + " and id_request = " + dataGridViewRow.Cells[3].Value + " ) ");
                     if (count > 0)
                     {
                         bool bChatOld = false;
                         bool bChatExpiration = false;
                         bool? sAction = new bool?(false);
-                        bChatOld = Util_Chats.GetChatBold_Expired(2, false, ref sAction, ref bChatExpiration, " SELECT Chat.ID,Chat.expiration,Chat.json FROM  Chat  WHERE type = 2 and id_request = " + (object)dataGridViewRow.Cells[3].Value + " and id_client = " + C_InquiryesC.MyIdC);
+                        bChatOld = Util_Chats.GetChatBold_Expired(2, false, ref sAction, ref bChatExpiration, " SELECT Chat.ID,Chat.expiration,Chat.json FROM  Chat  WHERE type = 2 and id_request = " + dataGridViewRow.Cells[3].Value + " and id_client = " + C_InquiryesC.MyIdC);
                         DataGridViewButtonColumn buttonColumn = new DataGridViewButtonColumn();
                         buttonColumn.Name = "ChatButton";
                         buttonColumn.Text = "CHAT";
                         buttonColumn.ToolTipText = "CHAT";
                         buttonColumn.Visible = true;
                         DataGridViewButtonCell buttonCell = new DataGridViewButtonCell();
-                        buttonCell.Value = (object)buttonColumn;
+                        buttonCell.Value = buttonColumn;
                         GridCell.Set(dataGridViewRow.Cells, dgw.ColumnCount - 2, (DataGridViewCell)buttonCell);
-                        dataGridViewRow.Cells[dgw.ColumnCount - 2].Value = (object)"CHAT";
+                        dataGridViewRow.Cells[dgw.ColumnCount - 2].Value = "CHAT";
                         bool? nullable;
                         bool flag;
                         if (!bChatOld)
@@ -540,7 +540,7 @@ namespace ClientIO
                             }
                             dataGridViewRow.Cells[dgw.ColumnCount - 2].Style = viewCellStyle;
                         }
-                        dataGridViewRow.Cells[dgw.ColumnCount - 2].Tag = (object)"BUTTON";
+                        dataGridViewRow.Cells[dgw.ColumnCount - 2].Tag = "BUTTON";
                     }
                     dataGridViewRowList.Add(dataGridViewRow);
                 }
@@ -629,7 +629,7 @@ namespace ClientIO
                 // A placeholder row with the unread bitmap is added. It is dropped when DataSource
                 // is set.
                 dgw.Rows.Add();
-                dgw.Rows[0].Cells[0].Value = (object)bitmap;
+                dgw.Rows[0].Cells[0].Value = bitmap;
                 imageColumn.Width = 30;
             }
             string str1;
@@ -637,7 +637,7 @@ namespace ClientIO
                 str1 = " order by requestc.was_read asc";
             else
                 str1 = " order by requestc.id desc ";
-            dgw.DataSource = (object)null;
+            dgw.DataSource = null;
             xgrequests.Clear();
             string str3 = " AND ";
             // num2 ends as the last row index, -1 when the list is empty, and is used to clamp the
@@ -777,7 +777,7 @@ namespace ClientIO
                 Console.WriteLine(ex.ToString());
             }
             // An empty list creates the columns from GRequestsC before the widths are set.
-            dgw.DataSource = (object)new List<GRequestsC>();
+            dgw.DataSource = new List<GRequestsC>();
             int[] numArray = new int[16]
             {
         (int) 21,
@@ -804,7 +804,7 @@ namespace ClientIO
                 column.ReadOnly = (dgw.ColumnCount == index + 1 ? 0 : 1) != 0;
                 column.Width = numArray[index++];
             }
-            dgw.Columns["V"].HeaderCell.Value = (object)"VALIDITY";
+            dgw.Columns["V"].HeaderCell.Value = "VALIDITY";
             dgw.Columns[1].Visible = false;
             Util_Tables.LoadLayoutDatagrid(dgw);
             dgw.Visible = false;
@@ -812,7 +812,7 @@ namespace ClientIO
            {
                dgw.Invoke((Action)(() =>
               {
-                  dgw.DataSource = (object)xgrequests;
+                  dgw.DataSource = xgrequests;
                   try
                   {
                       // Clamps the saved row to the last index. On an empty list num2 is -1, so
@@ -835,27 +835,27 @@ namespace ClientIO
                           dgw.Visible = true;
                       if (lrow.Cells[1].Value != "")
                       {
-                          lrow.Cells[0].Value = (object)new Util_State().GetPictureState(lrow.Cells[1].Value.ToString());
+                          lrow.Cells[0].Value = new Util_State().GetPictureState(lrow.Cells[1].Value.ToString());
                           lrow.Cells[0].ToolTipText = new Util_State().GetTootipState(lrow.Cells[1].Value.ToString());
                       }
                       else
                       {
                           DataGridViewTextBoxCell textBoxCell = new DataGridViewTextBoxCell();
-                          textBoxCell.Value = (object)"";
+                          textBoxCell.Value = "";
                           GridCell.Set(lrow.Cells, 0, (DataGridViewCell)textBoxCell);
                       }
                       if (lrow.Cells[dgw.ColumnCount - 1].Value == null)
                       {
-                          lrow.Tag = (object)"";
+                          lrow.Tag = "";
                           DataGridViewTextBoxCell textBoxCell = new DataGridViewTextBoxCell();
-                          textBoxCell.Value = (object)"";
+                          textBoxCell.Value = "";
                           GridCell.Set(lrow.Cells, dgw.ColumnCount - 1, (DataGridViewCell)textBoxCell);
                           lrow.Cells[dgw.ColumnCount - 1].ReadOnly = true;
                           lrow.Cells["PUBLIC"].ReadOnly = true;
                       }
                       else
                       {
-                          lrow.Tag = (object)"M";
+                          lrow.Tag = "M";
                           DataGridViewCheckBoxCell checkBoxCell1 = new DataGridViewCheckBoxCell();
                           GridCell.Set(lrow.Cells, "SELECT", (DataGridViewCell)checkBoxCell1);
                           lrow.Cells["SELECT"].ReadOnly = false;
@@ -876,7 +876,7 @@ namespace ClientIO
                       lrow.Cells[7].ReadOnly = true;
                       // Rows get a CHAT button when they have my offers, a chat, or any chat
                       // message.
-                      int count = Util_Tables.GetCount("Offerc", "Offerc WHERE ( my = 1 and id_inquiry = " + (object)lrow.Cells[2].Value + " ) ");
+                      int count = Util_Tables.GetCount("Offerc", "Offerc WHERE ( my = 1 and id_inquiry = " + lrow.Cells[2].Value + " ) ");
                       int chatId = 0;
                       int hasMessage = 0;
                       string id = "";
@@ -889,8 +889,8 @@ namespace ClientIO
                       {
                           using (SQLiteCommand sqLiteCommand = Db.ConC.CreateCommand())
                           {
-                              string questionFilter = lrow.Tag.Equals((object)"M") ? " or id_client_question = " + (ServerIO.SessionID.user == null ? "-1" : ServerIO.SessionID.user.id.ToString()) + ");" : " and id_client_question is null);";
-                              sqLiteCommand.CommandText = "SELECT Chat.ID,Chat.expiration,Chat.json FROM  Chat  WHERE type = 2 and id_request = " + (object)lrow.Cells[2].Value + "  and ( id_client = " + (ServerIO.SessionID.user == null ? "-1" : ServerIO.SessionID.user.id.ToString()) + questionFilter;
+                              string questionFilter = lrow.Tag.Equals("M") ? " or id_client_question = " + (ServerIO.SessionID.user == null ? "-1" : ServerIO.SessionID.user.id.ToString()) + ");" : " and id_client_question is null);";
+                              sqLiteCommand.CommandText = "SELECT Chat.ID,Chat.expiration,Chat.json FROM  Chat  WHERE type = 2 and id_request = " + lrow.Cells[2].Value + "  and ( id_client = " + (ServerIO.SessionID.user == null ? "-1" : ServerIO.SessionID.user.id.ToString()) + questionFilter;
                               SQLiteDataReader sqLiteDataReader1 = sqLiteCommand.ExecuteReader();
                               while (sqLiteDataReader1.Read())
                               {
@@ -945,7 +945,7 @@ namespace ClientIO
                                                       // When client_was_read is null, a fixed early date
                                                       // is used so any message counts as unread. Messages
                                                       // sent to admin never make the chat unread.
-                                                      DateTime? nullable7 = nullable1.Equals((object)null) ? new DateTime?(DateTime.Parse("2009-05-08")) : nullable1;
+                                                      DateTime? nullable7 = nullable1.Equals(null) ? new DateTime?(DateTime.Parse("2009-05-08")) : nullable1;
                                                       flag4 = nullable5.HasValue & nullable7.HasValue && nullable5.GetValueOrDefault() > nullable7.GetValueOrDefault();
                                                   }
                                                   else
@@ -972,9 +972,9 @@ namespace ClientIO
                           buttonColumn.ToolTipText = "CHAT";
                           buttonColumn.Visible = true;
                           DataGridViewButtonCell buttonCell = new DataGridViewButtonCell();
-                          buttonCell.Value = (object)buttonColumn;
+                          buttonCell.Value = buttonColumn;
                           GridCell.Set(lrow.Cells, "CHAT", (DataGridViewCell)buttonCell);
-                          lrow.Cells["CHAT"].Value = (object)"CHAT";
+                          lrow.Cells["CHAT"].Value = "CHAT";
                           if (flag1 || flag2)
                           {
                               DataGridViewCellStyle viewCellStyle = new DataGridViewCellStyle();
@@ -989,7 +989,7 @@ namespace ClientIO
                               }
                               lrow.Cells["CHAT"].Style = viewCellStyle;
                           }
-                          lrow.Cells["CHAT"].Tag = (object)"BUTTON";
+                          lrow.Cells["CHAT"].Tag = "BUTTON";
                       }
                   }));
                }
