@@ -535,7 +535,7 @@ namespace QuameLin
                     foreach (DataGridViewRow r in go.Rows)
                         if (r.Cells[go.ColumnCount - 1].GetType() == typeof(DataGridViewCheckBoxCell))
                         {
-                            ((DataGridViewCheckBoxCell)r.Cells[go.ColumnCount - 1]).Value = !(bool)t;
+                            ((DataGridViewCheckBoxCell)r.Cells[go.ColumnCount - 1]).Value = !t;
                         }
                 }
                 if (go.Columns[e.ColumnIndex].Name == "S") { return; }
@@ -623,7 +623,7 @@ namespace QuameLin
                     foreach (DataGridViewRow r in go.Rows)
                         if (r.Cells[go.ColumnCount - 1].GetType() == typeof(DataGridViewCheckBoxCell))
                         {
-                            ((DataGridViewCheckBoxCell)r.Cells[go.ColumnCount - 1]).Value = !(bool)t;
+                            ((DataGridViewCheckBoxCell)r.Cells[go.ColumnCount - 1]).Value = !t;
                         }
                 }
                 if (go.Columns[e.ColumnIndex].Name == "S") { return; }
