@@ -559,7 +559,7 @@ namespace QuameLin
                                 chat.My_Offer = ot.my;
                                 // This is true when the offer belongs to an inquiry, that is, when
                                 // id_inquiry is set.
-                                chat.Offer_IsRequest = (bool)(ot.id_inquiry == null) ? false : true;
+                                chat.Offer_IsRequest = ot.id_inquiry != null;
                                 chat.TType = 3;
                                 chat.Two_chat = !ot.my;
                                 // For my own offer no questioner is set; otherwise the question
