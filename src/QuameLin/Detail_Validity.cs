@@ -71,7 +71,7 @@ namespace QuameLin
       // The range is set before the selection. Opened on 1 March, days 11 March to 30 April can be
       // chosen.
       monthCalendarvalid_until.MinDate = DateTime.Today.AddDays(10);
-      monthCalendarvalid_until.MaxDate = DateTime.Now.AddDays(60);
+      monthCalendarvalid_until.MaxDate = DateTime.Now.AddDays(Valid_Until.max);
       monthCalendarvalid_until.RemoveAllBoldedDates();
       monthCalendarvalid_until.UpdateBoldedDates();
 
