@@ -44,6 +44,8 @@ namespace ClientIO
                     int id = Convert.ToInt32(DBRead["ID"]);
                     string Action = DBRead["ACTION"].ToString();
                     string Data = DBRead["DATA"].ToString();
+                    Sever_response = null;
+                    oReName = null;
                    // The action names must match those written by Stack_Add exactly. A name that
                    // is unknown here leaves the row in the queue forever.
                    switch (Action)
@@ -132,11 +134,9 @@ namespace ClientIO
                             try
                             {
                                               
-                            // The favourite-state path keeps its response in a local variable and
-                            // never sets Sever_response or oReName, so this row's deletion depends
-                            // on values left over from an earlier row.
                             ServerIO.ServerIO<QuameLin.ServerResponse> SIOF = new ServerIO.ServerIO<QuameLin.ServerResponse>();
                             QuameLin.ServerResponse serveRUO = SIOF.sendRequest(oOW, null, null);
+                            Sever_response = serveRUO;
 
 
 
@@ -226,9 +226,8 @@ namespace ClientIO
                     }
 
                     
-                    // Sever_response and oReName are declared outside the loop and are never reset
-                    // between rows. A success left over from an earlier row can therefore delete a
-                    // later row whose own send failed or was unknown.
+                    // Sever_response and oReName are reset for each row, so only the row's own
+                    // success deletes it.
                     if ( (Sever_response != null  &&   Sever_response.result ) 
                         ||
                         oReName != null && oReName.result

@@ -189,6 +189,12 @@ namespace QuameLin.Tests
             Assert.True(LastId("offerw") > before);
             Assert.Equal(42, Local<OfferW>(LastId("offerw")).quantity);
             Assert.Equal("1", Util_Tables.GetField(" favorite_state FROM offerw WHERE id = " + annas));
+
+            // Each row is deleted on its own answer: a favourite state first, then a row that no case sends.
+            new Util_Stack().Stack_Add("ObjectWriteFavoriteState", new FavoriteState { type = 1, id_objekt = annas, favorite = true });
+            new Util_Stack().Stack_Add("Unknown", null);
+            new Util_Stack().Stack_Run();
+            Assert.Equal("Unknown", Util_Tables.GetField(" group_concat(ACTION) FROM _USTACK"));
         }
 
         // ------------------------------------------------------------------ helpers
