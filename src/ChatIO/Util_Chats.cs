@@ -178,8 +178,7 @@ namespace ChatIO
                     }
                 }
             }
-            // Returns "" when offline or when the server refuses. Callers that pass this to
-            // Convert.ToInt32 will throw FormatException on "".
+            // Returns "" when offline or when the server refuses; the writers then send nothing.
             return "";
         }
 
@@ -525,9 +524,11 @@ namespace ChatIO
             string lid_chat = "";
             if (chat == null)
             {
-                // Creating a head needs the server. Offline, lid_chat becomes "" and
-                // Convert.ToInt32 below throws.
+                // Creating a head needs the server. Offline, or when the server refuses, lid_chat
+                // is "" and the message stays in the box unsent.
                 lid_chat = chatIoUtilChats.Set_Chat_HeadChq(ltype, to_admin, chat, lCONNECTED, lid_client, lid_offer, lid_request, id_client_question, two_chat, id_chat_question);
+                if (lid_chat == "")
+                    return;
             }
             else
             {
@@ -578,6 +579,8 @@ namespace ChatIO
             if (chat == null)
             {
                 lid_chat = chatIoUtilChats.Set_Chat_Head(ltype, to_admin, chat, lCONNECTED, lid_client, lid_offer, lid_request, id_client_question, two_chat);
+                if (lid_chat == "")
+                    return;
             }
             else
             {
@@ -635,6 +638,8 @@ namespace ChatIO
                 lid_chat = chatIoUtilChats.Set_Chat_Head(ltype, to_admin, chat, lCONNECTED, lid_client, lid_offer, lid_request, id_client_question, two_chat);
             else
                 lid_chat = chat.id.ToString();
+            if (lid_chat == "")
+                return;
             ChatAttachment chatAttachment = new ChatAttachment();
             chatAttachment.id_chat = Convert.ToInt32(lid_chat);
             chatAttachment.to_admin = to_admin;
@@ -1002,9 +1007,8 @@ namespace ChatIO
         }
 
         /// <summary>
-        /// Despite the name, this never uses Expiration. It looks up the head and re-sends it
-        /// through Set_Chat_Head, which only stamps the read time. A missing chat throws
-        /// NullReferenceException on chat.id_client_question.
+        /// Looks up the head, sets its expiration through the overload above, then re-sends it
+        /// through Set_Chat_Head, which stamps the read time. A missing chat does nothing.
         /// </summary>
         public void SetChatExpiration(
           int ltype,
@@ -1018,6 +1022,9 @@ namespace ChatIO
           bool two_chat)
         {
             Chat chat = this.Get_Chat_Head(ltype, lid_client, lid_offer, lid_request, id_client_question, new bool?(two_chat));
+            if (chat == null)
+                return;
+            this.SetChatExpiration(ltype, Expiration, from_admin, chat, lCONNECTED);
             string str = this.Set_Chat_Head(ltype, from_admin, chat, lCONNECTED, lid_client, lid_offer, lid_request, chat.id_client_question, two_chat);
         }
 
@@ -1044,11 +1051,7 @@ namespace ChatIO
             saveFileDialog.FileName = comboBox.GetItemText(comboBox.SelectedItem).ToString();
             if (saveFileDialog.ShowDialog() == DialogResult.OK)
             {
-                // Gets the folder by cutting the suggested file name off the end of the chosen
-                // path. This only gives a folder if the user keeps the suggested file name. A
-                // shorter chosen name makes Substring throw, and a renamed file gives a wrong
-                // prefix.
-                path1 = saveFileDialog.FileName.Substring(0, saveFileDialog.FileName.Length - str2.Length);
+                path1 = Path.GetDirectoryName(saveFileDialog.FileName);
                 string path3 = saveFileDialog.FileName;
                 string str3 = new ChatAttachmentS().R(path1, str1, path3);
             }

@@ -28,6 +28,25 @@ namespace QuameLin.Tests
             return chat;
         }
 
+        /// <summary>Answers the next file dialog with this title: the file name typed in, then the button.</summary>
+        private static Timer FileDialog(string title, string file, string button)
+        {
+            var dialog = new Timer { Interval = 50 };
+            dialog.Tick += (s, e) =>
+            {
+                foreach (Form f in Application.OpenForms)
+                    if (f.Text == title)
+                    {
+                        dialog.Stop();
+                        foreach (Control c in f.Controls) if (c is ComboBox && c.GetType() == typeof(ComboBox) && ((ComboBox)c).DropDownStyle == ComboBoxStyle.DropDown) c.Text = file;
+                        foreach (Control c in f.Controls) if (c is Button && c.Text == button) ((Button)c).PerformClick();
+                        return;
+                    }
+            };
+            dialog.Start();
+            return dialog;
+        }
+
         private static int Messages()
         {
             return Util_Tables.GetCount("ChatMessage", "ChatMessage");
@@ -102,7 +121,7 @@ namespace QuameLin.Tests
         }
 
         [Fact]
-        public void An_empty_message_is_not_sent()
+        public void An_empty_message_is_not_sent_nor_one_offline_into_a_chat_not_yet_made()
         {
             ex.LogInAs("ben@example.com", "ben123");
             ChatC chat = AdminChat(ex.Menu, SessionID.user.id);
@@ -112,6 +131,23 @@ namespace QuameLin.Tests
                 chat.SendMessage();
             Assert.Equal(before, Messages());
             chat.Close();
+
+            Program.CONNECTED = false;
+            chat = new ChatC { mnu = ex.Menu, TType = 1, IdClient = SessionID.user.id, IdOffer = 987654 };
+            chat.Show();
+            try
+            {
+                chat.textMessage.Text = "Is it still available?";
+                chat.SendMessage();
+                Assert.Equal("Is it still available?", chat.textMessage.Text);
+                using (FileDialog("Chat Attachment", typeof(ChatTests).Assembly.Location, "Open"))
+                    Call(chat, "buttonAttach_Click", chat, EventArgs.Empty);
+            }
+            finally
+            {
+                chat.Close();
+                Program.CONNECTED = true;
+            }
         }
 
         [Fact]
@@ -138,6 +174,23 @@ namespace QuameLin.Tests
             string saved = Path.Combine(ex.Home, "saved.bin");
             new ChatAttachmentS().R(ex.Home, id.ToString(), saved);
             Assert.Equal(bytes, File.ReadAllBytes(saved));
+
+            // SAVE ATTACHMENT on a long attachment name, given a short one in the dialog.
+            string renamed = Path.Combine(Path.GetTempPath(), "c" + id + ".bin");
+            var combo = new ComboBox { BindingContext = new BindingContext(), DisplayMember = "Value", ValueMember = "Key" };
+            combo.DataSource = new BindingSource(new System.Collections.Generic.Dictionary<int, string> { { 0, "" }, { id, "Certificate of analysis of the white wine offer.bin" } }, null);
+            combo.SelectedIndex = 1;
+            Timer dialog = FileDialog("Save As", renamed, "Save");
+            try
+            {
+                new ChatIO.Util_Chats().ChatSaveAsAttachment(combo);
+                Assert.Equal(bytes, File.ReadAllBytes(renamed));
+            }
+            finally
+            {
+                dialog.Dispose();
+                File.Delete(renamed);
+            }
         }
     }
 }
