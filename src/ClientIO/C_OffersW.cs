@@ -744,11 +744,14 @@ namespace ClientIO
 
                         }
 
+                        // The notification setting by the colour of the offer's variety, as in OffersWList.
+                        int wrr = value == null ? 0 : value.white_red_rose;
+                        bool? MWSN = Util.IsSetNotify(obj.id, true, true, false, false, false, wrr == 1, wrr == 2, wrr == 3, obj.id_origin, obj.id_variety, obj.basic_for_sparkling);
                         if (bblod || (answer == true))
                                 xgoffers.Insert(0, new GOffers
                                 {
                                     READ_STATE1 = READ_STATE,
-                                    MWNS = ServerIO.SessionID.session_id != null ? new bool?(true) : new bool?(),
+                                    MWNS = MWSN,
                                     ID = obj.id,
                                     V = lV,
                                     VARIETY = variety,
@@ -767,7 +770,7 @@ namespace ClientIO
                                 xgoffers.Add(new GOffers
                                 {
                                     READ_STATE1 = READ_STATE,
-                                    MWNS = ServerIO.SessionID.session_id != null ? new bool?(true) : new bool?(),
+                                    MWNS = MWSN,
                                     ID = obj.id,
                                     V = lV,
                                     VARIETY = variety,

@@ -640,6 +640,7 @@ namespace QuameLin
                         e.objekt = ldel;
 
                         if (ProgramCONNECTED)
+                        try
                         {
                             var r = new ServerIO.ServerIO<BagerResponse<UserNotificationSettingsOV>>();
                             QuameLin.BagerResponse<UserNotificationSettingsOV> a = r.sendRequest(e, null, null);
@@ -648,6 +649,10 @@ namespace QuameLin
                                 ServerIO.ServerBager<UserNotificationSettingsOV> f = new ServerIO.ServerBager<UserNotificationSettingsOV>();
                                 f.run(a);//update DB
                             }
+                        }
+                        catch (System.Net.WebException ex)
+                        {
+                            Exeptions.Msg("Error Server IO  ObjectDelete ",ex);
                         }
 
                     }
@@ -727,6 +732,7 @@ namespace QuameLin
                         e.objekt = ldel;
 
                         if (ProgramCONNECTED)
+                        try
                         {
                             var r = new ServerIO.ServerIO<BagerResponse<UserNotificationSettingsOV>>();
                             QuameLin.BagerResponse<UserNotificationSettingsOV> a = r.sendRequest(e, null, null);
@@ -735,6 +741,10 @@ namespace QuameLin
                                 ServerIO.ServerBager<UserNotificationSettingsOV> f = new ServerIO.ServerBager<UserNotificationSettingsOV>();
                                 f.run(a);//update DB
                             }
+                        }
+                        catch (System.Net.WebException ex)
+                        {
+                            Exeptions.Msg("Error Server IO  ObjectDelete ",ex);
                         }
 
                     }

@@ -43,6 +43,27 @@ namespace QuameLin.Tests
             DataGridView g = OfferListTests.Show(m, 0, "dataGridView0");
             Assert.Equal(true, OfferListTests.Row(g, matching).Cells[2].Value);
             Assert.NotEqual(true, OfferListTests.Row(g, not).Cells[2].Value);
+            g = OfferListTests.Show(m, 4, "dataGridView4");
+            Assert.Equal(true, OfferListTests.Row(g, matching).Cells[2].Value);
+            Assert.NotEqual(true, OfferListTests.Row(g, not).Cells[2].Value);
+
+            // Unticked while the server cannot be reached: an error message, and the program goes on.
+            foreach (DataGridViewRow row in generic.Rows)
+                if ((int)row.Cells[0].Tag == origin) row.Cells[1].Value = false;
+            string server = ProgramPathWeb.Path;
+            ProgramPathWeb.Path = "//127.0.0.1:1/";
+            try
+            {
+                using (var boxes = new MessageBoxes())
+                {
+                    Call(settings, "SaveBody");
+                    Assert.Contains(boxes.Texts, t => t.StartsWith("Error"));
+                }
+            }
+            finally
+            {
+                ProgramPathWeb.Path = server;
+            }
         }
 
         [Fact]
