@@ -312,22 +312,22 @@ namespace QuameLin
                 tabcontrol1.TabPages["tabNOTIFICATIONS"].Controls.Remove(this.tabcontrol1.TabPages["tabNOTIFICATIONS"].Controls[0]);
             }
 
-            // Every running loader thread is stopped before the switch. By the time a case checks
-            // IsAlive, a just-aborted thread may or may not have ended yet.
+            // Every running loader thread is stopped before the switch, and waited for while the
+            // rows that it already sent through Invoke come in, so the case below loads afresh.
             for (int i = 0; i < 8; i++)
             {
                 if (ltread[i] != null)
                 {
                     ltread[i].Interrupt();
                     ThreadStop.Abort(ltread[i]);
+                    while (!ltread[i].Join(10)) Application.DoEvents();
+                    Application.DoEvents();
                 }
             }
 
             switch (t)
             {
                 case 0:
-                    // If the loader is still alive, this call only cancels it, clears the grid and
-                    // returns without reloading. A second refresh is needed to load again.
                     if (ltread[0] != null) { if (ltread[0].IsAlive) { ltread[0].Interrupt(); ThreadStop.Abort(ltread[0]); dataGridView0.Rows.Clear(); dataGridView0.ScrollBars = ScrollBars.Both; return; } }
                     (new C_OffersW()).OffersWList(ref ltread[0], null, Program.objekty, dataGridView0, loffers0, combo00Action, combo00Category, combo00Variety, combo00Origin, combo00AlcoholContent, 1, 1);
                     dataGridView0.Columns[0].SortMode = DataGridViewColumnSortMode.Automatic;

@@ -89,6 +89,13 @@ namespace QuameLin.Tests
                 Application.DoEvents();
             }
             Assert.True(Show(m, 0, "dataGridView0").RowCount >= 30);
+
+            // Refreshed again while the list still loads (a filter changed), it loads in full.
+            int rows = Field<DataGridView>(m, "dataGridView0").RowCount;
+            m.Rerfresh_dataGridView(0);
+            m.Rerfresh_dataGridView(0);
+            Pump(m);
+            Assert.Equal(rows, Field<DataGridView>(m, "dataGridView0").RowCount);
         }
     }
 }

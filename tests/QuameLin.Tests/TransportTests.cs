@@ -63,7 +63,18 @@ namespace QuameLin.Tests
             ex.LogInAs("ben@example.com", "ben123");
             int id = AddOffer(ex.Menu, "12.5");
             Assert.True(id > 0);
-            Assert.Equal("M", OfferListTests.Row(OfferList(ex.Menu), id).Tag);
+            DataGridView list = OfferList(ex.Menu);
+            Assert.Equal("M", OfferListTests.Row(list, id).Tag);
+            // A filter changed while the list still loads loads it again.
+            int rows = list.RowCount;
+            MenuT t = Field<MenuT>(ex.Menu, "MenuTransport");
+            ComboBox action = Field<ComboBox>(t, "comboOAction");
+            action.SelectedIndex = 2;
+            t.Rerfresh_dataGridView(0);
+            action.SelectedIndex = 0;
+            t.Rerfresh_dataGridView(0);
+            Pump(t);
+            Assert.Equal(rows, list.RowCount);
 
             ex.LogInAs("anna@example.com", "anna123");
             Assert.NotEqual("M", OfferListTests.Row(OfferList(ex.Menu), id).Tag);
