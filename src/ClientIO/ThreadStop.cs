@@ -16,5 +16,15 @@ namespace ClientIO
         {
             if (!mono) t.Abort();
         }
+
+        /// <summary>
+        /// Waits for a stopped fill thread to end while the messages run, then runs them once more:
+        /// the rows that it sent through Invoke before it ended come in before a reload clears the grid.
+        /// </summary>
+        public static void Wait(Thread t)
+        {
+            while (!t.Join(10)) System.Windows.Forms.Application.DoEvents();
+            System.Windows.Forms.Application.DoEvents();
+        }
     }
 }

@@ -312,16 +312,15 @@ namespace QuameLin
                 tabcontrol1.TabPages["tabNOTIFICATIONS"].Controls.Remove(this.tabcontrol1.TabPages["tabNOTIFICATIONS"].Controls[0]);
             }
 
-            // Every running loader thread is stopped before the switch, and waited for while the
-            // rows that it already sent through Invoke come in, so the case below loads afresh.
+            // Every running loader thread is stopped and waited for before the switch, so the case
+            // below loads afresh.
             for (int i = 0; i < 8; i++)
             {
                 if (ltread[i] != null)
                 {
                     ltread[i].Interrupt();
                     ThreadStop.Abort(ltread[i]);
-                    while (!ltread[i].Join(10)) Application.DoEvents();
-                    Application.DoEvents();
+                    ThreadStop.Wait(ltread[i]);
                 }
             }
 

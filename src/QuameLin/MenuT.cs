@@ -242,7 +242,7 @@ namespace QuameLin
                 case 0:
                     // If the loader thread for this tab is still running, it is stopped and waited
                     // for, and the rows are cleared before the new load starts.
-                    if (ltread[0] != null) { if (ltread[0].IsAlive) { ltread[0].Interrupt(); ThreadStop.Abort(ltread[0]); while (!ltread[0].Join(10)) Application.DoEvents(); Application.DoEvents(); dataGridViewOffer.Rows.Clear(); dataGridViewOffer.ScrollBars = ScrollBars.Both; }}                                        
+                    if (ltread[0] != null) { if (ltread[0].IsAlive) { ltread[0].Interrupt(); ThreadStop.Abort(ltread[0]); ThreadStop.Wait(ltread[0]); dataGridViewOffer.Rows.Clear(); dataGridViewOffer.ScrollBars = ScrollBars.Both; }}                                        
                     // The column layout is saved before the loader rebuilds the grid and restored
                     // afterwards, so user column widths survive each reload.
                     Util_Tables.SaveLayoutDatagrid(dataGridViewOffer);
@@ -255,7 +255,7 @@ namespace QuameLin
                     ogrid = dataGridViewOffer;
                     break;
                 case 1:
-                    if (ltread[1] != null) { if (ltread[1].IsAlive) { ltread[1].Interrupt(); ThreadStop.Abort(ltread[1]); while (!ltread[1].Join(10)) Application.DoEvents(); Application.DoEvents(); dataGridViewInquiry.Rows.Clear(); dataGridViewInquiry.ScrollBars = ScrollBars.Both; } }                    
+                    if (ltread[1] != null) { if (ltread[1].IsAlive) { ltread[1].Interrupt(); ThreadStop.Abort(ltread[1]); ThreadStop.Wait(ltread[1]); dataGridViewInquiry.Rows.Clear(); dataGridViewInquiry.ScrollBars = ScrollBars.Both; } }                    
                     Util_Tables.SaveLayoutDatagrid(dataGridViewInquiry);
                     C_InquiryesT ci = new C_InquiryesT();
                     ci.C_InquiryesTransportCList(ref ltread[1], Program.objekty, dataGridViewInquiry, lTransportInquiry, comboIAction, comboI_KOT, comboI_ContryS, comboI_RegionS, comboI_CityS, comboI_ZipS,  comboI_ContryD, comboI_RegionD, comboI_CityD, comboI_ZipD, 1, 1);

@@ -38,7 +38,7 @@ namespace QuameLin.Tests
                     if (f.Text == title)
                     {
                         dialog.Stop();
-                        foreach (Control c in f.Controls) if (c is ComboBox && c.GetType() == typeof(ComboBox) && ((ComboBox)c).DropDownStyle == ComboBoxStyle.DropDown) c.Text = file;
+                        foreach (Control c in f.Controls) if (c.GetType() == typeof(ComboBox) && ((ComboBox)c).DropDownStyle == ComboBoxStyle.DropDown) c.Text = file;
                         foreach (Control c in f.Controls) if (c is Button && c.Text == button) ((Button)c).PerformClick();
                         return;
                     }
